@@ -378,8 +378,8 @@ namespace EntryNet
             {
                 case DataSetError.SeatIsTaken: reason = String.Format(Application.Current.FindResource("SeatIsTaken") as string, seat); break;
                 case DataSetError.InvalidSeat: reason = String.Format(Application.Current.FindResource("InvalidSeat") as string, seat); break;
-                case DataSetError.UnknownID: reason = String.Format(Application.Current.FindResource("UnknownMember") as string, ID); break;
-                case DataSetError.NoError: return true;
+                case DataSetError.UnknownMemberID: reason = String.Format(Application.Current.FindResource("UnknownMember") as string, ID); break;
+                case DataSetError.Succeeded: return true;
                 default: reason = Application.Current.FindResource("UnknownError") as string; break;
             }
             if (msgBox)

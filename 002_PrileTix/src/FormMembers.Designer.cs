@@ -150,13 +150,10 @@ namespace PrileTix
             this.columnShares40 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.columnProxy = new System.Windows.Forms.DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridMembers)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMembers)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataSet)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMembersCombo)).BeginInit();
             this.menuStrip.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridTotals)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridProxyVotes)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSourceProxyVotes)).BeginInit();
             this.SuspendLayout();
             // 
             // dataGridMembers
@@ -915,14 +912,11 @@ namespace PrileTix
             this.Load += new System.EventHandler(this.FormMembers_Load);
             this.Resize += new System.EventHandler(this.FormMembers_Resize);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridMembers)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMembers)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMembersCombo)).EndInit();
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridTotals)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridProxyVotes)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSourceProxyVotes)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -15,13 +15,16 @@ namespace PrileTix
         /// <summary>
         /// Data column name used for sorting reports. The grid column names carry a six-letter
         /// "column" prefix that is cut off here, so "columnName" becomes "Name", and a descending
-        /// sort gives "Name DESC". SortedColumn is null until the user sorts, so this getter
-        /// expects a sorted grid.
+        /// sort gives "Name DESC". Until the user sorts the grid, the binding source's sort is used.
         /// </summary>
         public string Sort
         {
             get
             {
+                if (dataGridMembers.SortedColumn == null)
+                {
+                    return bindingSourceMembers.Sort;
+                }
                 string sort = dataGridMembers.SortedColumn.Name.Substring(6);
                 if (dataGridMembers.SortOrder == SortOrder.Descending)
                 {

@@ -45,11 +45,9 @@ namespace PrileTix
 			this.textBoxComment = new System.Windows.Forms.TextBox();
 			this.labelComment = new System.Windows.Forms.Label();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridTopics)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.bindingSourceTopics)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataSet)).BeginInit();
 			this.menuStrip.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridPollOptions)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.bindingSourceOptions)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// dataGridTopics
@@ -348,12 +346,10 @@ namespace PrileTix
 			this.Load += new System.EventHandler(this.FormTopics_Load);
 			this.Resize += new System.EventHandler(this.FormTopics_Resize);
 			((System.ComponentModel.ISupportInitialize)(this.dataGridTopics)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.bindingSourceTopics)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
 			this.menuStrip.ResumeLayout(false);
 			this.menuStrip.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridPollOptions)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.bindingSourceOptions)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -841,7 +841,9 @@ namespace PrileTix
         {
           // Bitmap images have issues with transparency
           System.Drawing.Image imgLogo = new Bitmap( filenameLogo );
-          Image logo = Image.GetInstance( imgLogo, ImageFormat.Bmp );
+          MemoryStream bmp = new MemoryStream();
+          imgLogo.Save( bmp, ImageFormat.Bmp );
+          Image logo = Image.GetInstance( bmp.ToArray() );
 
           float topHeight = doc.TopMargin + height;
           // The logo is limited to 100 pt wide and to 80 % of the top margin plus the title
@@ -900,7 +902,7 @@ namespace PrileTix
         float pageNRight = document.PageSize.GetRight( document.RightMargin + 5 );
         float pageNBottom = document.PageSize.GetBottom( document.BottomMargin - 25 );
 
-        cb.SetRGBColorFill( 100, 100, 100 );
+        cb.SetRgbColorFill( 100, 100, 100 );
         cb.BeginText();
         cb.SetFontAndSize( bf, 9 );
         cb.ShowTextAligned( PdfContentByte.ALIGN_RIGHT, sPageN, pageNRight, pageNBottom, 0 );

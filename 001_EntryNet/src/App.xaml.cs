@@ -1,0 +1,11 @@
+namespace EntryNet
+{
+    using System.Windows;
+
+    /// <summary>
+    /// The registration desk; MainWindow is its start window.
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
