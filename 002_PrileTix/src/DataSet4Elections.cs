@@ -221,6 +221,14 @@ namespace PrileTix
             {
                 Meta.Rows.Add(Meta.NewRow());
             }
+            // The setup dialog's date pickers cannot show an empty date.
+            foreach (string column in new[] { "MeetingStart", "MeetingEnd" })
+            {
+                if (Meta[0].IsNull(column))
+                {
+                    Meta[0][column] = DateTime.Today;
+                }
+            }
             if (Voting.Count == 0)
             {
                 Voting.Rows.Add(Voting.NewRow());
