@@ -639,7 +639,7 @@ namespace PrileTix
                 int newID;
                 try
                 {
-                    newID = dataSet.ValidateMemberID((string)e.FormattedValue, oldID);
+                    newID = dataSet.ValidateMemberID(Convert.ToString(e.FormattedValue), oldID);
                 }
                 catch (Exception ex)
                 {
@@ -666,7 +666,7 @@ namespace PrileTix
             else if (e.ColumnIndex == columnSeat.Index)
             {
                 try {
-                    dataSet.ValidateSeat((string)e.FormattedValue, (int)dataGridMembers[columnID.Index, e.RowIndex].Value);
+                    dataSet.ValidateSeat(Convert.ToString(e.FormattedValue), (int)dataGridMembers[columnID.Index, e.RowIndex].Value);
                 } catch (Exception ex) {
                     MessageBox.Show(ex.Message, Properties.Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     e.Cancel = true;

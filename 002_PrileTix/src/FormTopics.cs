@@ -513,12 +513,12 @@ namespace PrileTix
 			log.Debug("dataGridTopics_CellValidating '" + e.FormattedValue + "' " + e.ColumnIndex + "," + e.RowIndex);
 			if (e.ColumnIndex == columnQuorum.Index)
 			{
-				string quorum = e.FormattedValue as string;
+				string quorum = Convert.ToString(e.FormattedValue);
 				if (!string.IsNullOrEmpty(quorum))
 				{
 					try
 					{
-						ParseQuorum((string)e.FormattedValue);
+						ParseQuorum(quorum);
 					}
 					catch (FormatException exc)
 					{

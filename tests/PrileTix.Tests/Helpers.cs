@@ -48,7 +48,8 @@ namespace PrileTix.Tests
             }
             catch (TargetInvocationException ex)
             {
-                throw ex.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
             }
         }
 
@@ -88,6 +89,33 @@ namespace PrileTix.Tests
             Get<FormSetup>(main, "formSetup").OpenSession(session);
             Pump();
             return main;
+        }
+
+        /// <summary>
+        /// Runs the steps inside the next modal dialog, once it is shown.
+        /// </summary>
+        public static void InDialog(Action steps)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Stop();
+                timer.Dispose();
+                steps();
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Types the text into the grid's cell as a user does, leaving the cell afterwards.
+        /// </summary>
+        public static void EditCell(DataGridView grid, string column, int row, string text)
+        {
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+            Pump();
         }
 
         public static void Key(FormMain main, char key)
