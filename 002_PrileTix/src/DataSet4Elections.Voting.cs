@@ -185,7 +185,7 @@ namespace PrileTix
             decimal abstain = result[3, m] + (notVotedAbstains ? result[0, m] : 0);
             double totalWeight;
             decimal listedHeads = GetTotalListedShares(ballotMode, out totalWeight);
-            decimal listed = ballotMode == BallotMode.Heads ? listedHeads : (decimal)totalWeight;
+            decimal listed = (decimal)totalWeight;
 
             Majority majority = GetCultureSpecificMajority(topic, ballotMode);
             decimal quota = (decimal)GetCultureSpecificQuota(topic);

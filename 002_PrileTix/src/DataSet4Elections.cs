@@ -45,7 +45,7 @@ namespace PrileTix
         /// <summary>
         /// The signature pad driver; signing is offered only where it exists.
         /// </summary>
-        public static readonly string signerPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Signer.exe");
+        public static readonly string signerPath = Path.Combine(Path.GetDirectoryName(typeof(DataSet4Elections).Assembly.Location), "Signer.exe");
 
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger("DataSet4Elections");
 
@@ -309,7 +309,8 @@ namespace PrileTix
         }
 
         /// <summary>
-        /// Returns the heads of all listed members and, for a weight, the sum of that weight.
+        /// Returns the heads of all listed members; totalWeight is the total of the ballot mode,
+        /// the heads again for Heads.
         /// </summary>
         public int GetTotalListedShares(BallotMode mode, out double totalWeight)
         {
@@ -322,6 +323,10 @@ namespace PrileTix
                 {
                     totalWeight += (double)row[mode.ToString()];
                 }
+            }
+            if (mode == BallotMode.Heads)
+            {
+                totalWeight = heads;
             }
             return heads;
         }

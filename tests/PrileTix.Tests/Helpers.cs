@@ -20,7 +20,7 @@ namespace PrileTix.Tests
             string folder = Path.Combine(Path.GetTempPath(), "PrileTixTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, "Sample.osf");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Sample.osf"), path);
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Helpers).Assembly.Location), "Sample.osf"), path);
             return path;
         }
 
@@ -81,6 +81,13 @@ namespace PrileTix.Tests
         {
             Properties.Settings.Default.RpcPort = rpcPort;
             FormMain main = new FormMain();
+            // Mono crashes when it finalizes a dialog the window owns, so they go with the window.
+            main.Disposed += (sender, e) =>
+            {
+                Get<Form>(main, "formSetup").Dispose();
+                Get<Form>(main, "formMembers").Dispose();
+                Get<Form>(main, "formTopics").Dispose();
+            };
             using (new MessageBoxes())
             {
                 main.Show();

@@ -88,6 +88,7 @@ namespace PrileTix.Tests
                 string text = File.ReadAllText(Path.ChangeExtension(session, ".txt"));
                 Assert.Contains("Approval of the accounts 2026", text);
                 Assert.Contains("Simple majority", text);
+                Assert.Contains("All votes  :     6", text);
                 Assert.Contains("The required majority was reached.", text);
                 string separator = Thread.CurrentThread.CurrentCulture.TextInfo.ListSeparator;
                 string[] votes = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(session), "Sample_Votes.csv"));
