@@ -2278,6 +2278,12 @@ namespace PrileTix {
         }
 
         private void Form_Closing(Object sender, FormClosingEventArgs e) {
+            // .NET lets the owned setup dialog know that its owner closes; Mono does not.
+            if (Type.GetType("Mono.Runtime") != null) {
+                FormClosingEventArgs ownerClosing = new FormClosingEventArgs(CloseReason.FormOwnerClosing, e.Cancel);
+                typeof(Form).GetMethod("OnFormClosing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(formSetup, new Object[] { ownerClosing });
+                e.Cancel = ownerClosing.Cancel;
+            }
             if (!e.Cancel) {
                 log.Info("Closing main window.");
                 vc.Close();

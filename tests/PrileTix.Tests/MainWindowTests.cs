@@ -46,6 +46,23 @@ namespace PrileTix.Tests
         }
 
         [Fact]
+        public void ClosingSavesTheChangesAndKeepsTheSessionForTheNextStart()
+        {
+            string session = Helpers.SampleCopy();
+            using (FormMain main = Helpers.StartMain(session))
+            using (MessageBoxes boxes = new MessageBoxes(DialogResult.Yes))
+            {
+                Helpers.Get<DataSet4Elections>(main, "dataSet").Topics.FindByID(2).Name = "2. Accounts";
+                main.Close();
+                Helpers.Pump();
+
+                Assert.Equal("Save the changes to the session?", boxes.Texts.Single());
+                Assert.Equal(session, Properties.Settings.Default.SessionFileName);
+                Assert.Equal("2. Accounts", new DataSet4Elections().Let(d => d.Open(session)).Topics.FindByID(2).Name);
+            }
+        }
+
+        [Fact]
         public void KeysMoveBetweenTopics()
         {
             using (FormMain main = Helpers.StartMain(Helpers.SampleCopy()))
