@@ -126,14 +126,12 @@ namespace PrileTix
             public string Tag
             {
                 get { return this["Tag"] as string; }
-                set { this["Tag"] = value; }
-            }
+                }
 
             public uint Heads
             {
                 get { return (uint)this["Heads"]; }
-                set { this["Heads"] = value; }
-            }
+                }
 
             public uint Seat
             {
@@ -344,20 +342,17 @@ namespace PrileTix
             public string Description
             {
                 get { return this["Description"] as string ?? string.Empty; }
-                set { this["Description"] = value; }
-            }
+                }
 
             public int VotingType
             {
                 get { return (int)this["VotingType"]; }
-                set { this["VotingType"] = value; }
-            }
+                }
 
             public bool Anonymous
             {
                 get { return (bool)this["Anonymous"]; }
-                set { this["Anonymous"] = value; }
-            }
+                }
 
             public int BallotMode
             {
@@ -374,8 +369,7 @@ namespace PrileTix
             public string Text
             {
                 get { return this["Text"] as string ?? string.Empty; }
-                set { this["Text"] = value; }
-            }
+                }
 
             public string Comment
             {
@@ -447,8 +441,7 @@ namespace PrileTix
             public int TopID
             {
                 get { return (int)this["TopID"]; }
-                set { this["TopID"] = value; }
-            }
+                }
 
             public int Position
             {
@@ -491,8 +484,7 @@ namespace PrileTix
             public int TopID
             {
                 get { return (int)this["TopID"]; }
-                set { this["TopID"] = value; }
-            }
+                }
 
             public uint Vote
             {
@@ -522,12 +514,6 @@ namespace PrileTix
         {
             internal VotesRow(DataRowBuilder builder) : base(builder)
             {
-            }
-
-            public int TopID
-            {
-                get { return (int)this["TopID"]; }
-                set { this["TopID"] = value; }
             }
         }
 
