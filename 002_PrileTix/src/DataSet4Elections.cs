@@ -378,16 +378,18 @@ namespace PrileTix
             {
                 return;
             }
+            List<MembersRow> members = ListedMembers.ToList();
+            HashSet<MembersRow> present = new HashSet<MembersRow>(members.Where(IsRepresented));
             for (int i = 1; i < DataTableTotals.Columns.Count; i++)
             {
                 string column = DataTableTotals.Columns[i].ColumnName;
                 string format = i == 1 ? "N0" : GetWeightPrecisionFromTemplate((BallotMode)Enum.Parse(typeof(BallotMode), column));
                 decimal listed = 0, represented = 0;
-                foreach (MembersRow row in ListedMembers)
+                foreach (MembersRow row in members)
                 {
                     decimal value = row.IsNull(column) ? 0 : Convert.ToDecimal(row[column]);
                     listed += value;
-                    if (IsRepresented(row))
+                    if (present.Contains(row))
                     {
                         represented += value;
                     }
