@@ -738,6 +738,8 @@ namespace PrileTix
             }
             inserted.ID = id + 1;
             Topics.Rows.Add(inserted);
+            // NewRow drew an ID from the seed that the inserted topic does not use.
+            ResetTopicsSeed();
             return inserted.ID;
         }
 

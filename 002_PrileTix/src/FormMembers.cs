@@ -67,6 +67,7 @@ namespace PrileTix
             bindingSourceMembers.DataSource = dataSet;
             bindingSourceMembersCombo.DataSource = dataSet;
             bindingSourceProxyVotes.DataSource = dataSet;
+            MonoGridNewRow.Attach(dataGridMembers);
             dataSet.ManagerChanged += dataSet_ManagerChanged;
 
             // One extra row of height beyond the totals rows, so every totals row shows without a
@@ -78,7 +79,7 @@ namespace PrileTix
 
             dataGridTotals.Columns[0].Frozen = true;
 
-            Height = 566;
+            Height = 720;
         }
 
         private void InitializeGrids()
@@ -147,6 +148,8 @@ namespace PrileTix
 
             textBoxAdministrator.Text = dataSet.AdministratorSeat;
             textBoxBoard.Text = dataSet.BoardSeat;
+            // Mono widens the Fill columns anew on a layout, not when columns are shown.
+            dataGridMembers.PerformLayout();
         }
 
         private void ImportMembers(string fileName)

@@ -72,7 +72,8 @@ namespace PrileTix
 			this.dataSet = dataSet;
 			bindingSourceTopics.DataSource = dataSet;
 			bindingSourceOptions.DataSource = dataSet;
-			Height = 348;
+			MonoGridNewRow.Attach(dataGridTopics);
+			Height = 640;
 		}
 
 

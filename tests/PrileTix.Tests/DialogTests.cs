@@ -13,7 +13,7 @@ namespace PrileTix.Tests
     public class DialogTests
     {
         [Fact]
-        public void MembersDialogEditsARowRefusesSeatAndIDAndSavesOnOK()
+        public void MembersDialogEditsAndAddsOwnersRefusesSeatAndIDAndSavesOnOK()
         {
             string session = Helpers.SampleCopy();
             using (FormMain main = Helpers.StartMain(session))
@@ -29,6 +29,9 @@ namespace PrileTix.Tests
                     grid.CancelEdit();
                     Helpers.EditCell(grid, "columnID", bruno, "3");
                     grid.CancelEdit();
+                    grid.CurrentCell = grid["columnName", grid.NewRowIndex];
+                    grid.CurrentCell = grid["columnName", 0];
+                    Helpers.EditCell(grid, "columnName", grid.NewRowIndex, "Gina Test");
                     Helpers.Get<TextBox>(members, "textBoxSearch").Text = "Frei";
                     Assert.Equal("David Frei", ((System.Data.DataRowView)Helpers.Get<BindingSource>(members, "bindingSourceMembers").List.Cast<object>().Single())["Name"]);
                     Helpers.Get<Button>(members, "buttonOK").PerformClick();
@@ -41,6 +44,8 @@ namespace PrileTix.Tests
                 Assert.Equal("Bruno Meier-Graf", saved.Members.FindByID(2).Name);
                 Assert.Equal(2u, saved.Members.FindByID(2).Seat);
                 Assert.Null(saved.Members.FindByID(0));
+                Assert.Equal("Gina Test", saved.Members.FindByID(7).Name);
+                Assert.Equal(7, saved.Members.Count(m => m.ID > 0));
             }
         }
 
@@ -172,7 +177,7 @@ namespace PrileTix.Tests
         }
 
         [Fact]
-        public void TopicsDialogDuplicatesOnOKAndDropsOnCancel()
+        public void TopicsDialogDuplicatesAndAddsOnOKAndDropsOnCancel()
         {
             string session = Helpers.SampleCopy();
             using (FormMain main = Helpers.StartMain(session))
@@ -181,15 +186,21 @@ namespace PrileTix.Tests
                 FormTopics topics = Helpers.Get<FormTopics>(main, "formTopics");
                 Helpers.InDialog(() =>
                 {
+                    DataGridView grid = Helpers.Get<DataGridView>(topics, "dataGridTopics");
+                    grid.CurrentCell = grid["columnName", grid.NewRowIndex];
+                    grid.BeginEdit(true);
+                    grid.CancelEdit();
                     Helpers.Get<BindingSource>(topics, "bindingSourceTopics").Position = 1;
                     Helpers.Call(topics, "InsertTopic", true);
+                    Helpers.EditCell(grid, "columnName", grid.NewRowIndex, "Budget 2027");
                     Helpers.Get<Button>(topics, "buttonOK").PerformClick();
                 });
                 Helpers.Call(main, "OpenTopics");
 
-                Assert.Equal(5, dataSet.Topics.Count);
-                Assert.StartsWith("2. Annual accounts", Helpers.Get<Label>(main, "labelTitle").Text);
-                Assert.Equal(5, new DataSet4Elections().Let(d => d.Open(session)).Topics.Count);
+                Assert.Equal("2. Annual accounts", dataSet.Topics.FindByID(3).Name);
+                Assert.Equal("Budget 2027", dataSet.Topics.FindByID(6).Name);
+                Assert.StartsWith("Budget 2027", Helpers.Get<Label>(main, "labelTitle").Text);
+                Assert.Equal(6, new DataSet4Elections().Let(d => d.Open(session)).Topics.Count);
 
                 Helpers.InDialog(() =>
                 {
@@ -198,7 +209,7 @@ namespace PrileTix.Tests
                     Helpers.Get<TextBox>(topics, "textBoxSearch").Text = "Roof";
                     Assert.Equal(1, found.Count);
                     Helpers.Get<TextBox>(topics, "textBoxSearch").Text = string.Empty;
-                    Assert.Equal(5, found.Count);
+                    Assert.Equal(6, found.Count);
                     Helpers.EditCell(Helpers.Get<DataGridView>(topics, "dataGridTopics"), "columnName", 3, "3. Roof");
                     Assert.Equal("3. Roof", dataSet.Topics.FindByID(4).Name);
                     Helpers.Get<Button>(topics, "buttonCancel").PerformClick();
