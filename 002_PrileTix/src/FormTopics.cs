@@ -73,6 +73,7 @@ namespace PrileTix
 			bindingSourceTopics.DataSource = dataSet;
 			bindingSourceOptions.DataSource = dataSet;
 			MonoGridNewRow.Attach(dataGridTopics);
+			MonoGridNewRow.Attach(dataGridPollOptions);
 			Height = 640;
 		}
 
@@ -569,7 +570,8 @@ namespace PrileTix
 			if (e.ColumnIndex == columnOptionText.Index && e.FormattedValue.ToString().Length > 0)
 			{
 				DataGridViewRow row = dataGridPollOptions.Rows[e.RowIndex];
-				if (row.Cells[columnOptionsTopID.Index].Value == DBNull.Value)
+				// Mono gives the new row's cells no value, .NET gives them DBNull.
+				if (Convert.ToString(row.Cells[columnOptionsTopID.Index].Value).Length == 0)
 				{
 					row.Cells[columnOptionsTopID.Index].Value = dataGridTopics.CurrentRow.Cells[columnID.Index].Value;
 					// Rows.Count still contains the new-row placeholder, so Count - 1 gives the

@@ -193,13 +193,17 @@ namespace PrileTix.Tests
                     Helpers.Get<BindingSource>(topics, "bindingSourceTopics").Position = 1;
                     Helpers.Call(topics, "InsertTopic", true);
                     Helpers.EditCell(grid, "columnName", grid.NewRowIndex, "Budget 2027");
+                    grid.CurrentCell = grid["columnName", Helpers.Get<BindingSource>(topics, "bindingSourceTopics").Find("ID", 5)];
+                    DataGridView options = Helpers.Get<DataGridView>(topics, "dataGridPollOptions");
+                    Helpers.EditCell(options, "columnOptionText", options.NewRowIndex, "Green");
                     Helpers.Get<Button>(topics, "buttonOK").PerformClick();
                 });
                 Helpers.Call(main, "OpenTopics");
 
                 Assert.Equal("2. Annual accounts", dataSet.Topics.FindByID(3).Name);
                 Assert.Equal("Budget 2027", dataSet.Topics.FindByID(6).Name);
-                Assert.StartsWith("Budget 2027", Helpers.Get<Label>(main, "labelTitle").Text);
+                Assert.Equal(new[] { "White", "Sand", "Grey", "Green" }, dataSet.PollOptions.Where(o => o.TopID == 5).OrderBy(o => o.Position).Select(o => o.Text));
+                Assert.StartsWith("4. Facade colour", Helpers.Get<Label>(main, "labelTitle").Text);
                 Assert.Equal(6, new DataSet4Elections().Let(d => d.Open(session)).Topics.Count);
 
                 Helpers.InDialog(() =>
