@@ -1,19 +1,20 @@
+using System.Reflection;
+using System.Windows;
+
 namespace EntryNet
 {
-    using System.Windows;
-    using PrileTix;
-
     /// <summary>
-    /// Shows the product, its version and copyright.
+    /// Shows EntryNet's product name, its version and copyright.
     /// </summary>
     public partial class AboutWindow : Window
     {
         public AboutWindow()
         {
             InitializeComponent();
-            textBlockProduct.Text = ApplicationAttributes.ProductName;
-            textBlockVersion.Text = "Version " + ApplicationAttributes.Version;
-            textBlockCopyright.Text = ApplicationAttributes.Copyright;
+            Assembly entryNet = typeof(App).Assembly;
+            textBlockProduct.Text = entryNet.GetCustomAttribute<AssemblyProductAttribute>().Product;
+            textBlockVersion.Text = "Version " + entryNet.GetName().Version;
+            textBlockCopyright.Text = entryNet.GetCustomAttribute<AssemblyCopyrightAttribute>().Copyright;
         }
     }
 }

@@ -1,7 +1,7 @@
+using System.Windows;
+
 namespace EntryNet
 {
-    using System.Windows;
-
     /// <summary>
     /// The registration desk; MainWindow is its start window.
     /// </summary>

@@ -921,9 +921,9 @@ namespace PrileTix
         template.BeginText();
         template.SetFontAndSize( bf, 9 );
         template.SetTextMatrix( 0, 0 );
-        // At close, PageNumber is the last page, and that value fills every page's placeholder at
-        // once.
-        template.ShowText( writer.PageNumber.ToString() );
+        // At close, PageNumber is one past the last page, and the last page fills every page's
+        // placeholder at once.
+        template.ShowText( ( writer.PageNumber - 1 ).ToString() );
         template.EndText();
       }
     }

@@ -21,7 +21,7 @@ namespace Nwc.XmlRpc
             request.ContentType = "text/xml";
             request.KeepAlive = false;
             request.ServicePoint.Expect100Continue = false;
-            byte[] body = Encoding.UTF8.GetBytes(ToXml());
+            byte[] body = ToXml();
             request.ContentLength = body.Length;
             using (Stream stream = request.GetRequestStream())
             {
@@ -34,10 +34,10 @@ namespace Nwc.XmlRpc
             }
         }
 
-        internal string ToXml()
+        internal byte[] ToXml()
         {
-            StringBuilder xml = new StringBuilder();
-            using (XmlWriter writer = XmlWriter.Create(xml))
+            MemoryStream xml = new MemoryStream();
+            using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
             {
                 writer.WriteStartElement("methodCall");
                 writer.WriteElementString("methodName", MethodName);
@@ -51,7 +51,7 @@ namespace Nwc.XmlRpc
                 writer.WriteEndElement();
                 writer.WriteEndElement();
             }
-            return xml.ToString();
+            return xml.ToArray();
         }
 
         internal static XmlRpcRequest Parse(string xml)

@@ -3,6 +3,7 @@
 namespace Nwc.XmlRpc
 {
     using System.Collections;
+    using System.IO;
     using System.Text;
     using System.Xml;
 
@@ -20,10 +21,10 @@ namespace Nwc.XmlRpc
             return new XmlRpcResponse { IsFault = true, Value = fault };
         }
 
-        internal string ToXml()
+        internal byte[] ToXml()
         {
-            StringBuilder xml = new StringBuilder();
-            using (XmlWriter writer = XmlWriter.Create(xml))
+            MemoryStream xml = new MemoryStream();
+            using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
             {
                 writer.WriteStartElement("methodResponse");
                 if (IsFault)
@@ -42,7 +43,7 @@ namespace Nwc.XmlRpc
                 }
                 writer.WriteEndElement();
             }
-            return xml.ToString();
+            return xml.ToArray();
         }
 
         internal static XmlRpcResponse Parse(string xml)

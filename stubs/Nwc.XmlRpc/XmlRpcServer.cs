@@ -80,7 +80,7 @@ namespace Nwc.XmlRpc
                     }
                     read += n;
                 }
-                byte[] reply = Encoding.UTF8.GetBytes(Invoke(Encoding.UTF8.GetString(body)).ToXml());
+                byte[] reply = Invoke(Encoding.UTF8.GetString(body)).ToXml();
                 byte[] header = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml\r\nContent-Length: " +
                     reply.Length + "\r\nConnection: close\r\n\r\n");
                 stream.Write(header, 0, header.Length);

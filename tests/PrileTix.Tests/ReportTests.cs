@@ -1,7 +1,9 @@
 namespace PrileTix.Tests
 {
     using System.IO;
+    using System.Linq;
     using System.Text;
+    using System.Text.RegularExpressions;
     using iTextSharp.text.pdf;
     using Xunit;
 
@@ -24,6 +26,7 @@ namespace PrileTix.Tests
             Assert.Contains("Franz Weber", text);
             Assert.Contains("Heads: 6, COS: 800.00", text);
             Assert.Contains("/Image", Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(path)));
+            Assert.Equal(new PdfReader(path).NumberOfPages.ToString(), PageTotal(path));
         }
 
         [Fact]
@@ -70,6 +73,16 @@ namespace PrileTix.Tests
             string path = Path.Combine(Path.GetTempPath(), "PrileTixTests", "signature.png");
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(DataSet4Elections.signerPath, "\"" + path + "\"") { UseShellExecute = false }).WaitForExit();
             return path;
+        }
+
+        /// <summary>
+        /// The page total of the footers, drawn into the template that every page shows.
+        /// </summary>
+        private static string PageTotal(string path)
+        {
+            PdfDictionary forms = new PdfReader(path).GetPageN(1).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Xobject);
+            return forms.Keys.Select(name => Encoding.GetEncoding(1252).GetString(PdfReader.GetStreamBytes((PrStream)forms.GetAsStream(name))))
+                .Select(content => Regex.Match(content, @"\((\d+)\) ?Tj").Groups[1].Value).Single(total => total.Length > 0);
         }
 
         /// <summary>

@@ -3,8 +3,10 @@ namespace PrileTix.Tests
     using System.Data;
     using System.IO;
     using System.Linq;
+    using System.Net;
     using System.Text;
     using System.Threading.Tasks;
+    using System.Xml;
     using Nwc.XmlRpc;
     using Xunit;
 
@@ -32,6 +34,14 @@ namespace PrileTix.Tests
                 DataSet4Elections selected = (DataSet4Elections)desk.Clone();
                 selected.ReadXml(Xml(Call("OwnARS.GetSelMembers", "ID = 3")));
                 Assert.Equal("Clara Rossi", selected.Members.Single().Name);
+
+                // A standard client reads the answer in the encoding that it declares.
+                Task<byte[]> answer = Task.Run(() => new WebClient().UploadData(Url, Encoding.UTF8.GetBytes(
+                    "<?xml version=\"1.0\"?><methodCall><methodName>OwnARS.GetMemberTotals</methodName><params/></methodCall>")));
+                Helpers.PumpUntil(() => answer.IsCompleted);
+                XmlDocument document = new XmlDocument();
+                document.Load(new MemoryStream(answer.Result));
+                Assert.Contains("Listed", document.InnerText);
 
                 DataTable totals = Totals();
                 Assert.Equal("Heads", totals.Columns[1].Caption);
