@@ -114,24 +114,22 @@ namespace PrileTix
             public int ID
             {
                 get { return (int)this["ID"]; }
-                set { this["ID"] = value; }
             }
 
             public string Name
             {
                 get { return this["Name"] as string; }
-                set { this["Name"] = value; }
             }
 
             public string Tag
             {
                 get { return this["Tag"] as string; }
-                }
+            }
 
             public uint Heads
             {
                 get { return (uint)this["Heads"]; }
-                }
+            }
 
             public uint Seat
             {
@@ -336,23 +334,22 @@ namespace PrileTix
             public string Name
             {
                 get { return this["Name"] as string ?? string.Empty; }
-                set { this["Name"] = value; }
             }
 
             public string Description
             {
                 get { return this["Description"] as string ?? string.Empty; }
-                }
+            }
 
             public int VotingType
             {
                 get { return (int)this["VotingType"]; }
-                }
+            }
 
             public bool Anonymous
             {
                 get { return (bool)this["Anonymous"]; }
-                }
+            }
 
             public int BallotMode
             {
@@ -363,24 +360,21 @@ namespace PrileTix
             public uint Majority
             {
                 get { return (uint)this["Majority"]; }
-                set { this["Majority"] = value; }
             }
 
             public string Text
             {
                 get { return this["Text"] as string ?? string.Empty; }
-                }
+            }
 
             public string Comment
             {
                 get { return this["Comment"] as string ?? string.Empty; }
-                set { this["Comment"] = value; }
             }
 
             public double Quorum
             {
                 get { return (double)this["Quorum"]; }
-                set { this["Quorum"] = value; }
             }
 
             public string Result
@@ -441,7 +435,7 @@ namespace PrileTix
             public int TopID
             {
                 get { return (int)this["TopID"]; }
-                }
+            }
 
             public int Position
             {
@@ -484,7 +478,7 @@ namespace PrileTix
             public int TopID
             {
                 get { return (int)this["TopID"]; }
-                }
+            }
 
             public uint Vote
             {

@@ -156,10 +156,6 @@ namespace PrileTix
             {
                 return topic.Quorum / 100;
             }
-            if (Meta.Count == 0)
-            {
-                return 0;
-            }
             switch ((Majority)topic.Majority)
             {
                 case Majority.QualifiedYesNo:

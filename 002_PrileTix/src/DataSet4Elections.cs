@@ -430,7 +430,7 @@ namespace PrileTix
         /// </summary>
         public uint ValidateSeat(string seat, int memberID)
         {
-            string text = (seat ?? string.Empty).Trim();
+            string text = seat.Trim();
             if (text.Length == 0)
             {
                 return 0;
@@ -462,7 +462,7 @@ namespace PrileTix
         public int ValidateMemberID(string text, int oldID)
         {
             int id;
-            if (!int.TryParse((text ?? string.Empty).Trim(), out id) || id <= 0)
+            if (!int.TryParse(text.Trim(), out id) || id <= 0)
             {
                 throw new ArgumentException(string.Format(Resources.InvalidNumber, text));
             }

@@ -101,7 +101,6 @@ namespace Microsoft.VisualBasic.PowerPacks
         public int Left
         {
             get { return bounds.X; }
-            set { bounds.X = value; Changed(); }
         }
 
         public int Top

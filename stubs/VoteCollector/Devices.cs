@@ -18,15 +18,15 @@ namespace VoteCollector.Devices
 
     public class LostConnectionEventArgs : EventArgs
     {
-        public bool Value { get; set; }
+        public bool Value { get; }
 
-        public int TransponderID { get; set; }
+        public int TransponderID { get; }
     }
 
     public class KeypadDataReceivedEventArgs : EventArgs
     {
-        public int KeypadID { get; set; }
+        public int KeypadID { get; }
 
-        public string Value { get; set; }
+        public string Value { get; }
     }
 }

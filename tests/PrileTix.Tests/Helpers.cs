@@ -75,7 +75,9 @@ namespace PrileTix.Tests
         }
 
         /// <summary>
-        /// Starts the main window as the program does and opens the session in it.
+        /// Starts the main window as the program does and opens the session in it. The window
+        /// reads the runner's command line as its own: a message box while it starts, such as the
+        /// test assembly refused as a session, fails the test.
         /// </summary>
         public static FormMain StartMain(string session, int rpcPort = 0)
         {
@@ -88,10 +90,11 @@ namespace PrileTix.Tests
                 Get<Form>(main, "formMembers").Dispose();
                 Get<Form>(main, "formTopics").Dispose();
             };
-            using (new MessageBoxes())
+            using (MessageBoxes boxes = new MessageBoxes())
             {
                 main.Show();
                 Pump(300);
+                Assert.Empty(boxes.Texts);
             }
             Get<FormSetup>(main, "formSetup").OpenSession(session);
             Pump();

@@ -31,7 +31,7 @@ namespace PrileTix.Tests
                 FormSetup setup = Helpers.Get<FormSetup>(main, "formSetup");
                 DataSet4Elections dataSet = Helpers.Get<DataSet4Elections>(main, "dataSet");
                 string saved = Path.Combine(Path.GetDirectoryName(dataSet.FilePath), "Saved.osf");
-                dataSet.Topics.FindByID(2).Name = "2. Accounts";
+                dataSet.Topics.FindByID(2)["Name"] = "2. Accounts";
 
                 Assert.True(setup.SaveSession(saved, false));
                 setup.NewSession();
@@ -52,7 +52,7 @@ namespace PrileTix.Tests
             using (FormMain main = Helpers.StartMain(session))
             using (MessageBoxes boxes = new MessageBoxes(DialogResult.Yes))
             {
-                Helpers.Get<DataSet4Elections>(main, "dataSet").Topics.FindByID(2).Name = "2. Accounts";
+                Helpers.Get<DataSet4Elections>(main, "dataSet").Topics.FindByID(2)["Name"] = "2. Accounts";
                 main.Close();
                 Helpers.Pump();
 

@@ -53,7 +53,7 @@ namespace PrileTix.Tests
             topic.Result = StringCompressor.Compress(Newtonsoft.Json.JsonConvert.SerializeObject(result));
             topic.WeightCount = StringCompressor.Compress(Newtonsoft.Json.JsonConvert.SerializeObject(new decimal[DataSet4Elections.shareCount + 1]));
             topic.ResolutionID = 12;
-            dataSet.Topics.FindByID(3).Comment = "Postponed.";
+            dataSet.Topics.FindByID(3)["Comment"] = "Postponed.";
 
             string path = new PdfReport(dataSet).CreateMinutes(false, false);
 

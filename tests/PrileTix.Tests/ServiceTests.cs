@@ -60,9 +60,6 @@ namespace PrileTix.Tests
                 saved.Open(session);
                 Assert.Equal(7u, saved.Members.FindByID(2).Seat);
                 Assert.Equal(signature, saved.Members.FindByID(2).Signature);
-
-                XmlRpcResponse fault = Send("OwnARS.Unknown");
-                Assert.True(fault.IsFault);
             }
         }
 

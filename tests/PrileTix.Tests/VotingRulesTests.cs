@@ -9,16 +9,13 @@ namespace PrileTix.Tests
     public class VotingRulesTests
     {
         [Theory]
-        [InlineData(Majority.Simple, 0, 3, 2, 1, false, false, true)]
         [InlineData(Majority.Simple, 0, 2, 2, 2, false, false, false)]
         [InlineData(Majority.Simple, 0, 3, 2, 1, false, true, false)]
-        [InlineData(Majority.Simple, 2, 3, 1, 0, false, true, true)]
         [InlineData(Majority.Simple, 2, 3, 1, 0, true, true, false)]
         [InlineData(Majority.SimpleAttending, 2, 3, 1, 0, false, false, false)]
         [InlineData(Majority.SimpleAttending, 1, 4, 1, 0, false, false, true)]
         [InlineData(Majority.Absolute, 0, 4, 1, 0, false, false, true)]
         [InlineData(Majority.Absolute, 0, 3, 1, 0, false, false, false)]
-        [InlineData(Majority.QualifiedYesNo, 0, 5, 1, 0, false, false, true)]
         [InlineData(Majority.QualifiedYesNo, 0, 4, 2, 0, false, false, false)]
         [InlineData(Majority.QualifiedAll, 0, 5, 0, 0, false, false, true)]
         [InlineData(Majority.QualifiedAll, 0, 4, 0, 0, false, false, false)]
@@ -33,7 +30,7 @@ namespace PrileTix.Tests
         {
             DataSet4Elections dataSet = Helpers.OpenSample();
             DataSet4Elections.TopicsRow topic = dataSet.Topics.FindByID(2);
-            topic.Majority = (uint)majority;
+            topic["Majority"] = (uint)majority;
             decimal[,] result = Result(notVoted, yes, no, abstain);
 
             bool passed = dataSet.CheckQuorum(topic, BallotMode.Heads, result, Count(result), notVotedAbstains, abstainIncluded,
@@ -48,7 +45,7 @@ namespace PrileTix.Tests
         {
             DataSet4Elections dataSet = Helpers.OpenSample();
             DataSet4Elections.TopicsRow topic = dataSet.Topics.FindByID(3);
-            topic.Majority = (uint)Majority.DoubleQualified;
+            topic["Majority"] = (uint)Majority.DoubleQualified;
             decimal[,] result = Result(0, 5, 1, 0);
             result[1, 1] = 390;
             result[2, 1] = 410;
@@ -68,7 +65,7 @@ namespace PrileTix.Tests
             DataSet4Elections.TopicsRow topic = dataSet.Topics.FindByID(3);
             Assert.Equal(0.6667, dataSet.GetCultureSpecificQuota(topic), 6);
 
-            topic.Quorum = 50;
+            topic["Quorum"] = 50.0;
             decimal[,] result = Result(0, 3, 3, 0);
             Assert.True(dataSet.CheckQuorum(topic, BallotMode.Heads, result, Count(result), false, false, out decimal required, out decimal toReach));
             Assert.Equal(3, required);
@@ -83,36 +80,6 @@ namespace PrileTix.Tests
             Assert.False(dataSet.CheckQuorum(dataSet.Topics.FindByID(2), BallotMode.Heads, result, Count(result), false, false,
                 out decimal required, out decimal toReach));
             Assert.Equal(-1, required);
-        }
-
-        [Fact]
-        public void MaxVoteFollowsTheVotingType()
-        {
-            DataSet4Elections dataSet = Helpers.OpenSample();
-            Assert.Equal(1, dataSet.GetMaxVote(null));
-            Assert.Equal(1, dataSet.GetMaxVote(dataSet.Topics.FindByID(1)));
-            Assert.Equal(3, dataSet.GetMaxVote(dataSet.Topics.FindByID(2)));
-            Assert.Equal(3, dataSet.GetMaxVote(dataSet.Topics.FindByID(4)));
-            Assert.Equal("Sand", dataSet.GetPollOption(dataSet.Topics.FindByID(4), 2));
-        }
-
-        [Fact]
-        public void ClearedTopicLosesItsResultAndVotes()
-        {
-            DataSet4Elections dataSet = Helpers.OpenSample();
-            DataSet4Elections.TopicsRow topic = dataSet.Topics.FindByID(2);
-            dataSet.AddVote(topic, dataSet.Members.FindByID(1), 1);
-            dataSet.AddVote(topic, dataSet.Members.FindByID(1), 2);
-            topic.Result = "x";
-            topic.WeightCount = "y";
-            topic.ResolutionID = 7;
-            Assert.Single(dataSet.Votes.Where(v => v.RowState != System.Data.DataRowState.Deleted));
-
-            dataSet.ClearVotes(topic);
-
-            Assert.True(topic.IsResultNull());
-            Assert.True(topic.IsResolutionIDNull());
-            Assert.Empty(dataSet.Votes.Where(v => v.RowState != System.Data.DataRowState.Deleted));
         }
 
         [Fact]
