@@ -64,6 +64,15 @@ namespace PrileTix
                     }));
                 }
             };
+            // Escape in the new row hides the editing control and, unlike an ended edit, leaves
+            // no control with the keyboard focus, so the keys that follow would be lost.
+            grid.UserDeletedRow += (sender, e) =>
+            {
+                if (!grid.FindForm().ContainsFocus)
+                {
+                    grid.Focus();
+                }
+            };
             grid.RowLeave += (sender, e) =>
             {
                 DataRowView view = grid.Rows[e.RowIndex].DataBoundItem as DataRowView;

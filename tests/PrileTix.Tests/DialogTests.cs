@@ -32,6 +32,14 @@ namespace PrileTix.Tests
                     grid.CurrentCell = grid["columnName", grid.NewRowIndex];
                     grid.CurrentCell = grid["columnName", 0];
                     Helpers.EditCell(grid, "columnName", grid.NewRowIndex, "Gina Test");
+                    // Escape in a typed new row drops it and leaves the keys with the grid.
+                    grid.Focus();
+                    grid.CurrentCell = grid["columnName", grid.NewRowIndex];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "Hans Ott";
+                    grid.CancelEdit();
+                    Assert.True(grid.Focused);
+                    Helpers.EditCell(grid, "columnSeat", grid.Rows.Cast<DataGridViewRow>().First(r => (int)r.Cells["columnID"].Value == 6).Index, "6");
                     Helpers.Get<TextBox>(members, "textBoxSearch").Text = "Frei";
                     Assert.Equal("David Frei", ((System.Data.DataRowView)Helpers.Get<BindingSource>(members, "bindingSourceMembers").List.Cast<object>().Single())["Name"]);
                     Helpers.Get<Button>(members, "buttonOK").PerformClick();
@@ -43,6 +51,7 @@ namespace PrileTix.Tests
                 saved.Open(session);
                 Assert.Equal("Bruno Meier-Graf", saved.Members.FindByID(2).Name);
                 Assert.Equal(2u, saved.Members.FindByID(2).Seat);
+                Assert.Equal(6u, saved.Members.FindByID(6).Seat);
                 Assert.Null(saved.Members.FindByID(0));
                 Assert.Equal("Gina Test", saved.Members.FindByID(7).Name);
                 Assert.Equal(7, saved.Members.Count(m => m.ID > 0));
