@@ -81,6 +81,8 @@ namespace PrileTix.Tests
         /// </summary>
         public static FormMain StartMain(string session, int rpcPort = 0)
         {
+            // With no saved settings, the window's first start would reload them and drop the port.
+            Properties.Settings.Default.UpdateSettings = false;
             Properties.Settings.Default.RpcPort = rpcPort;
             FormMain main = new FormMain();
             // Mono crashes when it finalizes a dialog the window owns, so they go with the window.
