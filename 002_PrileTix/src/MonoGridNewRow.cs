@@ -11,7 +11,7 @@ namespace PrileTix
     /// as soon as the current cell enters its new row, and then loses that row, doubles it or
     /// leaves it empty when the cell leaves. Here, as in .NET, the row is added when the user
     /// begins to edit the new row, kept once a value is pushed into it, and dropped when the cell
-    /// leaves the new row before that.
+    /// leaves the new row before that. After Escape in any row the grid keeps the keyboard.
     /// </summary>
     internal static class MonoGridNewRow
     {
@@ -64,9 +64,9 @@ namespace PrileTix
                     }));
                 }
             };
-            // Escape in the new row hides the editing control and, unlike an ended edit, leaves
-            // no control with the keyboard focus, so the keys that follow would be lost.
-            grid.UserDeletedRow += (sender, e) =>
+            // Escape hides the editing control and, unlike an ended edit, leaves no control with
+            // the keyboard focus, so the keys that follow would be lost.
+            grid.ControlRemoved += (sender, e) =>
             {
                 if (!grid.FindForm().ContainsFocus)
                 {

@@ -32,14 +32,19 @@ namespace PrileTix.Tests
                     grid.CurrentCell = grid["columnName", grid.NewRowIndex];
                     grid.CurrentCell = grid["columnName", 0];
                     Helpers.EditCell(grid, "columnName", grid.NewRowIndex, "Gina Test");
-                    // Escape in a typed new row drops it and leaves the keys with the grid.
+                    // Escape in a typed new row drops it, in an owner's cell keeps the value, and
+                    // both leave the keys with the grid.
                     grid.Focus();
-                    grid.CurrentCell = grid["columnName", grid.NewRowIndex];
-                    grid.BeginEdit(true);
-                    grid.EditingControl.Text = "Hans Ott";
-                    grid.CancelEdit();
-                    Assert.True(grid.Focused);
-                    Helpers.EditCell(grid, "columnSeat", grid.Rows.Cast<DataGridViewRow>().First(r => (int)r.Cells["columnID"].Value == 6).Index, "6");
+                    int franz = grid.Rows.Cast<DataGridViewRow>().First(r => (int)r.Cells["columnID"].Value == 6).Index;
+                    foreach (DataGridViewCell cell in new[] { grid["columnName", grid.NewRowIndex], grid["columnSeat", franz] })
+                    {
+                        grid.CurrentCell = cell;
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = "9";
+                        grid.CancelEdit();
+                        Assert.True(grid.Focused);
+                    }
+                    Helpers.EditCell(grid, "columnSeat", franz, "6");
                     Helpers.Get<TextBox>(members, "textBoxSearch").Text = "Frei";
                     Assert.Equal("David Frei", ((System.Data.DataRowView)Helpers.Get<BindingSource>(members, "bindingSourceMembers").List.Cast<object>().Single())["Name"]);
                     Helpers.Get<Button>(members, "buttonOK").PerformClick();
