@@ -68,6 +68,7 @@ namespace PrileTix
             bindingSourceMembersCombo.DataSource = dataSet;
             bindingSourceProxyVotes.DataSource = dataSet;
             MonoGridNewRow.Attach(dataGridMembers);
+            MonoGridListColumns.Attach(dataGridProxyVotes);
             dataSet.ManagerChanged += dataSet_ManagerChanged;
 
             // One extra row of height beyond the totals rows, so every totals row shows without a

@@ -74,6 +74,7 @@ namespace PrileTix
 			bindingSourceOptions.DataSource = dataSet;
 			MonoGridNewRow.Attach(dataGridTopics);
 			MonoGridNewRow.Attach(dataGridPollOptions);
+			MonoGridListColumns.Attach(dataGridTopics);
 			Height = 640;
 		}
 

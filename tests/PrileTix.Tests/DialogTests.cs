@@ -148,12 +148,16 @@ namespace PrileTix.Tests
                     Helpers.Call(members, "textBoxAdministrator_Validating", members, new System.ComponentModel.CancelEventArgs());
                     dataSet.AssignProxy(4, dataSet.administratorId);
                     Helpers.Call(members, "menuItemRegisterAll_Click", members, EventArgs.Empty);
+                    DataGridView grid = Helpers.Get<DataGridView>(members, "dataGridMembers");
+                    grid.CurrentCell = grid["columnName", Helpers.Get<BindingSource>(members, "bindingSourceMembers").Find("ID", 5)];
+                    DataGridView votes = Helpers.Get<DataGridView>(members, "dataGridProxyVotes");
+                    Helpers.EditCell(votes, "columnProxyVote", Helpers.Get<BindingSource>(members, "bindingSourceProxyVotes").Find("TopID", 2), "No");
                     Helpers.Get<Button>(members, "buttonOK").PerformClick();
                 });
                 Helpers.Call(main, "OpenMembers");
                 Assert.Equal("9", dataSet.AdministratorSeat);
                 Assert.Equal("6", dataSet.DataTableTotals.Rows[1][1]);
-                dataSet.ProxyVotes.First(v => v.MemberID == 5 && v.TopID == 2)["Vote"] = 2u;
+                Assert.Equal(2u, dataSet.ProxyVotes.First(v => v.MemberID == 5 && v.TopID == 2).Vote);
 
                 Helpers.Key(main, '\x0e');
                 Helpers.Key(main, '\x16');
@@ -195,6 +199,7 @@ namespace PrileTix.Tests
         {
             string session = Helpers.SampleCopy();
             using (FormMain main = Helpers.StartMain(session))
+            using (new MessageBoxes())
             {
                 DataSet4Elections dataSet = Helpers.Get<DataSet4Elections>(main, "dataSet");
                 FormTopics topics = Helpers.Get<FormTopics>(main, "formTopics");
@@ -207,6 +212,12 @@ namespace PrileTix.Tests
                     Helpers.Get<BindingSource>(topics, "bindingSourceTopics").Position = 1;
                     Helpers.Call(topics, "InsertTopic", true);
                     Helpers.EditCell(grid, "columnName", grid.NewRowIndex, "Budget 2027");
+                    int roof = Helpers.Get<BindingSource>(topics, "bindingSourceTopics").Find("ID", 4);
+                    Helpers.EditCell(grid, "columnVotingType", roof, "Opinion poll");
+                    // A list opened and left without a pick keeps its value.
+                    grid.CurrentCell = grid["columnMajority", roof];
+                    grid.BeginEdit(true);
+                    grid.EndEdit();
                     grid.CurrentCell = grid["columnName", Helpers.Get<BindingSource>(topics, "bindingSourceTopics").Find("ID", 5)];
                     DataGridView options = Helpers.Get<DataGridView>(topics, "dataGridPollOptions");
                     Helpers.EditCell(options, "columnOptionText", options.NewRowIndex, "Green");
@@ -218,7 +229,10 @@ namespace PrileTix.Tests
                 Assert.Equal("Budget 2027", dataSet.Topics.FindByID(6).Name);
                 Assert.Equal(new[] { "White", "Sand", "Grey", "Green" }, dataSet.PollOptions.Where(o => o.TopID == 5).OrderBy(o => o.Position).Select(o => o.Text));
                 Assert.StartsWith("4. Facade colour", Helpers.Get<Label>(main, "labelTitle").Text);
-                Assert.Equal(6, new DataSet4Elections().Let(d => d.Open(session)).Topics.Count);
+                DataSet4Elections saved = new DataSet4Elections().Let(d => d.Open(session));
+                Assert.Equal(6, saved.Topics.Count);
+                Assert.Equal((int)VotingType.OpinionPoll, saved.Topics.FindByID(4).VotingType);
+                Assert.Equal((uint)Majority.QualifiedYesNo, saved.Topics.FindByID(4).Majority);
 
                 Helpers.InDialog(() =>
                 {
