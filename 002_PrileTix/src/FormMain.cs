@@ -1181,11 +1181,15 @@ namespace PrileTix {
 
         public Boolean LoadLogo(String filename) {
             try {
+                Image previous = pictureBoxLogo.Image;
                 if (filename == String.Empty) {
                     pictureBoxLogo.Image = null;
                 } else {
                     Bitmap image = new Bitmap(filename);
                     pictureBoxLogo.Image = image;
+                }
+                if (previous != null) {
+                    previous.Dispose();
                 }
             } catch (Exception) {
                 MessageBox.Show(Properties.Resources.LogoError, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);

@@ -309,9 +309,10 @@ namespace PrileTix
         {
             log.Debug("Show Proxy combo box " + rowIndex);
             // The picker is placed over the cell by adding up the widths of the visible columns to
-            // its left. Its height is taken from the row height.
-            int x = dataGridMembers.Left + dataGridMembers.RowHeadersWidth;
-            for (int c = 0; c < columnIndex; ++c)
+            // its left, from the first one shown on, less the part of that one scrolled out of view.
+            // Its height is taken from the row height.
+            int x = dataGridMembers.Left + dataGridMembers.RowHeadersWidth - dataGridMembers.FirstDisplayedScrollingColumnHiddenWidth;
+            for (int c = dataGridMembers.FirstDisplayedScrollingColumnIndex; c < columnIndex; ++c)
             {
                 if (dataGridMembers.Columns[c].Visible)
                 {
@@ -373,8 +374,10 @@ namespace PrileTix
                 DialogResult dialogResult = DialogResult.OK;
                 if (data != null)
                 {
-                    var formSignature = new FormSignature(data, this);
-                    dialogResult = formSignature.ShowDialog();
+                    using (var formSignature = new FormSignature(data, this))
+                    {
+                        dialogResult = formSignature.ShowDialog();
+                    }
                 }
                 if (dialogResult == DialogResult.OK)
                 {
@@ -802,20 +805,22 @@ namespace PrileTix
 
         private void menuItemImport_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Title = Properties.Resources.ImportOwners;
-            dialog.Filter = csvFiles;
-            dialog.CheckFileExists = true;
-
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog dialog = new OpenFileDialog())
             {
-                try
+                dialog.Title = Properties.Resources.ImportOwners;
+                dialog.Filter = csvFiles;
+                dialog.CheckFileExists = true;
+
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    ImportMembers(dialog.FileName);
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(string.Format(Properties.Resources.ImportOwnersError, ex.Message), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    try
+                    {
+                        ImportMembers(dialog.FileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(string.Format(Properties.Resources.ImportOwnersError, ex.Message), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
             }
         }

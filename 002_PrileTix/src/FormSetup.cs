@@ -512,7 +512,7 @@ namespace PrileTix
 
                     if (end < count)
                     {
-                        totalLength -= elements[++end].Length - 1;
+                        totalLength -= elements[end++].Length - 1;
                     }
 
                     // Stops once every directory is inside the cut span, so the result can still
@@ -617,8 +617,10 @@ namespace PrileTix
             // must first be confirmed in FormSignature.
             if (signature != null)
             {
-                FormSignature form = new FormSignature(signature, this);
-                accepted = form.ShowDialog();
+                using (FormSignature form = new FormSignature(signature, this))
+                {
+                    accepted = form.ShowDialog();
+                }
             }
 
             // sign when confirmed

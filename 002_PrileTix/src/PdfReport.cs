@@ -56,6 +56,7 @@ namespace PrileTix
         if( cosTitle != null )
         {
           cosName = BallotMode.Shares1.ToString();
+          cosMode = BallotMode.Shares1;
         }
       }
 
@@ -840,9 +841,11 @@ namespace PrileTix
         try
         {
           // Bitmap images have issues with transparency
-          System.Drawing.Image imgLogo = new Bitmap( filenameLogo );
           MemoryStream bmp = new MemoryStream();
-          imgLogo.Save( bmp, ImageFormat.Bmp );
+          using( System.Drawing.Image imgLogo = new Bitmap( filenameLogo ) )
+          {
+            imgLogo.Save( bmp, ImageFormat.Bmp );
+          }
           Image logo = Image.GetInstance( bmp.ToArray() );
 
           float topHeight = doc.TopMargin + height;

@@ -27,6 +27,9 @@ namespace PrileTix.Tests
             Assert.Contains("Heads: 6, COS: 800.00", text);
             Assert.Contains("/Image", Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(path)));
             Assert.Equal(new PdfReader(path).NumberOfPages.ToString(), PageTotal(path));
+
+            dataSet.MembersTemplate[0]["Shares1"] = "Share,2";
+            Assert.Contains("Heads: 6, Share: 800", Text(new PdfReport(dataSet).CreateAttendanceList("Name")));
         }
 
         [Fact]
