@@ -105,19 +105,19 @@ namespace PrileTix {
 
 		private Boolean IsYesNoAbstain {
 			get {
-				return (this.currentTopicRow != null && this.currentTopicRow.VotingType == (UInt32)VotingType.YesNoAbstain);
+				return (this.currentTopicRow != null && this.currentTopicRow.VotingType == (Int32)VotingType.YesNoAbstain);
 			}
 		}
 
 		private Boolean IsAttendanceCheck {
 			get {
-				return (this.currentTopicRow == null || this.currentTopicRow.VotingType == (UInt32)VotingType.AttendanceCheck);
+				return (this.currentTopicRow == null || this.currentTopicRow.VotingType == (Int32)VotingType.AttendanceCheck);
 			}
 		}
 
 		private Boolean IsOpinionPoll {
 			get {
-				return (this.currentTopicRow != null && this.currentTopicRow.VotingType == (UInt32)VotingType.OpinionPoll);
+				return (this.currentTopicRow != null && this.currentTopicRow.VotingType == (Int32)VotingType.OpinionPoll);
 			}
 		}
 
@@ -829,9 +829,7 @@ namespace PrileTix {
 
             MemoryStream m = new MemoryStream(1024);
             dataSet.Members.WriteXml(m);
-            String MembersXml = System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
-           
-            return MembersXml;
+            return System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
         }
 
         public String GetSelMembers(String filter) {
@@ -845,9 +843,7 @@ namespace PrileTix {
             }
             MemoryStream m = new MemoryStream(1024);
             selDataSet.Members.WriteXml(m);
-            String MembersXml = System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
-
-            return MembersXml;
+            return System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
         }
 
         public String GetMembersTemplate() {
@@ -857,9 +853,7 @@ namespace PrileTix {
 
             MemoryStream m = new MemoryStream(1024);
             dataSet.MembersTemplate.WriteXml(m);
-            String MembersTemplateXml = System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
-
-            return MembersTemplateXml;
+            return System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
         }
 
         public String GetMemberTotals() {
@@ -869,9 +863,7 @@ namespace PrileTix {
             
             MemoryStream m = new MemoryStream(1024);
             dataSet.DataTableTotals.WriteXml(m, XmlWriteMode.WriteSchema);
-            String MemberTotalsXml = System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
-            
-            return MemberTotalsXml;
+            return System.Text.Encoding.UTF8.GetString(m.GetBuffer(), 0, (Int32)m.Length);
         }
 
         public Int32 RegisterMember(Int32 ID, Int32 seat, Boolean attending, Byte[] signature) {
@@ -952,7 +944,7 @@ namespace PrileTix {
                 return 0;
             }
 
-            double gridsNeeded = ((double)sortedRows.Length) / ((double)linesPerGrid);
+            double gridsNeeded = (double)sortedRows.Length / linesPerGrid;
             if (gridsNeeded > membersGrids.Length) {
                 MessageBox.Show(String.Format(Properties.Resources.TooManyOwners, membersGrids.Length * linesPerGrid), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return -1;
@@ -1004,12 +996,12 @@ namespace PrileTix {
                 }
             }
 
-            Int32[] membersGridWidth = { 300, 200, timeout, 20, 10, 4 };
+            Int32[] membersGridWidth = { 300, 200, 50, 20, 10, 4 };
             Int32[] gridMargin = { 0, 48, 16, 4, 4, 2 };
 
-            if (gridCount > 6) {
+            if (gridCount > maxGridsPerView) {
                 gridPaneCount = (Int32)Math.Ceiling(gridCount / ((double)maxGridsPerView));
-                gridsPerView = (Int32)Math.Ceiling((double)gridCount / (double)gridPaneCount);
+                gridsPerView = (Int32)Math.Ceiling((double)gridCount / gridPaneCount);
             } else {
                 gridPaneCount = 1;
                 gridsPerView = Math.Max(3, gridCount);
@@ -1018,7 +1010,7 @@ namespace PrileTix {
             Int32 gridWidth = membersGridWidth[gridsPerView - 1];
             Int32 gridMarginW = gridMargin[gridsPerView - 1];
             Int32 dataGridWidth = (this.Width - 2 * gridWidth - (gridsPerView - 1) * gridMarginW) / gridsPerView;
-            Int32 dataGridHeight = (membersGrids[0].RowTemplate.Height * linesPerGrid) + 3 - 3;
+            Int32 dataGridHeight = membersGrids[0].RowTemplate.Height * linesPerGrid;
             Int32 dataGridNameWidth = dataGridWidth - membersGrids[0].Columns[0].Width;
 
             panelGrids.Height = dataGridHeight;
@@ -1058,7 +1050,7 @@ namespace PrileTix {
                     case (uint)Majority.QualifiedAll:
                         quota = this.dataSet.GetCultureSpecificQuota(this.currentTopicRow);
                         if (quota > 0) {
-                            this.cannotMeetQuorum = ((int)this.currentBallotMode == 0) ? this.headCount < totalsOrHeads * quota : this.currentWeight < totalWeight * quota;
+                            this.cannotMeetQuorum = (this.currentBallotMode == BallotMode.Heads) ? this.headCount < totalsOrHeads * quota : this.currentWeight < totalWeight * quota;
                         }
                         break;
                     case (uint)Majority.DoubleQualified:
@@ -1068,7 +1060,7 @@ namespace PrileTix {
                         }
                         break;
                     case (uint)Majority.Collective:
-                        this.cannotMeetQuorum = ((int)this.currentBallotMode == 0) ? this.headCount < totalsOrHeads : this.currentWeight < totalWeight;
+                        this.cannotMeetQuorum = (this.currentBallotMode == BallotMode.Heads) ? this.headCount < totalsOrHeads : this.currentWeight < totalWeight;
                         break;
                 }
             }
@@ -1472,7 +1464,7 @@ namespace PrileTix {
                 String precision = dataSet.GetWeightPrecisionFromTemplate(currentBallotMode);
                 Int32 index = (Int32)currentBallotMode;
                 totalShares = Convert.ToDecimal(totalWeights);
-                Decimal percent = weightCount[index] > new decimal(0) ? Math.Round(result[1, index] / totalShares * new decimal(100), 2) : new decimal(0);
+                Decimal percent = weightCount[index] > 0 ? Math.Round(result[1, index] / totalShares * 100, 2) : 0;
                 labelYes.Text = Properties.Resources.Present + " " + ballotName + ": " + result[1, index].ToString(precision);
                 if (Properties.Resources.Of.Length > 0) {
                     labelYes.Text += " " + Properties.Resources.Of + " " + totalShares.ToString(precision);
@@ -1485,7 +1477,7 @@ namespace PrileTix {
 
             panelResult.Visible = true;
             totalShares = Convert.ToDecimal(total);
-            Decimal p = weightCount[0] > new decimal(0) ? Math.Round(result[1, 0] / totalShares * new decimal(100), 2) : new decimal(0);
+            Decimal p = weightCount[0] > 0 ? Math.Round(result[1, 0] / totalShares * 100, 2) : 0;
             labelNo.Text = Properties.Resources.Present + " " + dataSet.HeadsName + ": " + result[1, 0].ToString("N0");
             if (Properties.Resources.Of.Length > 0) {
                 labelNo.Text += " " + Properties.Resources.Of + " " + totalShares.ToString("N0");
@@ -1578,12 +1570,12 @@ namespace PrileTix {
                 maximumVote = notVotedCount;
             }
 
-            if (maximumVote > new decimal(0)) {
-                Int32 graph1 = panelResult.Width - labelYes.Left * 2 - labelBarGreen.Left - labelDelegateCount.Width - 160;
-                labelBarGreen.Width = (Int32)((result[1, index] * graph1) / maximumVote);
-                labelBarRed.Width = (Int32)((result[2, index] * graph1) / maximumVote);
-                labelBarYellow.Width = showAbstain ? (Int32)((abstainCount * graph1) / maximumVote) : 0;
-                labelBarGray.Width = onlyYesNo ? 0 : (Int32)((notVotedCount * graph1) / maximumVote);
+            if (maximumVote > 0) {
+                Int32 graphWidth = panelResult.Width - labelYes.Left * 2 - labelBarGreen.Left - labelDelegateCount.Width - 160;
+                labelBarGreen.Width = (Int32)((result[1, index] * graphWidth) / maximumVote);
+                labelBarRed.Width = (Int32)((result[2, index] * graphWidth) / maximumVote);
+                labelBarYellow.Width = showAbstain ? (Int32)((abstainCount * graphWidth) / maximumVote) : 0;
+                labelBarGray.Width = onlyYesNo ? 0 : (Int32)((notVotedCount * graphWidth) / maximumVote);
 
             } else {
                 labelBarGreen.Width = labelBarRed.Width = labelBarYellow.Width = labelBarGray.Width = 0;
@@ -1605,12 +1597,12 @@ namespace PrileTix {
 
             labelQuorum.Visible = dataSet.VotingSettings.Quorum;
             if (dataSet.VotingSettings.Percentage) {
-                Decimal percent1 = new Decimal(0), percent2 = new Decimal(0), percent3 = new Decimal(0), percent4 = new Decimal(0);
-                if (majorityToReach > new decimal(0)) {
-                    percent1 = result[1, index] * new decimal(100) / majorityToReach;
-                    percent2 = result[2, index] * new decimal(100) / majorityToReach;
-                    percent3 = abstainCount * new decimal(100) / majorityToReach;
-                    percent4 = notVotedCount * new decimal(100) / majorityToReach;
+                Decimal percent1 = 0, percent2 = 0, percent3 = 0, percent4 = 0;
+                if (majorityToReach > 0) {
+                    percent1 = result[1, index] * 100 / majorityToReach;
+                    percent2 = result[2, index] * 100 / majorityToReach;
+                    percent3 = abstainCount * 100 / majorityToReach;
+                    percent4 = notVotedCount * 100 / majorityToReach;
                 }
 
                 labelVotes1.Text += " (" + percent1.ToString("N2") + " %)";
@@ -1677,7 +1669,7 @@ namespace PrileTix {
                 votes.Left = bar.Left + bar.Width + offset;
                 votes.Text = current.ToString(format);
                 if (dataSet.VotingSettings.Percentage && total > 0) {
-                    Decimal percent = current * new Decimal(100) / total;
+                    Decimal percent = current * 100 / total;
                     votes.Text += " (" + percent.ToString("N2") + " %)";
                 }
                 votes.Visible = true;
@@ -1707,17 +1699,17 @@ namespace PrileTix {
                 using (StreamWriter sw = new StreamWriter(filename, true, Encoding.Default)) {
 
                     BallotMode ballotMode = (BallotMode)currentTopicRow.BallotMode;
-                    Int32 l0 = (Int32)ballotMode;
+                    Int32 index = (Int32)ballotMode;
 
                     String precision = dataSet.GetWeightPrecisionFromTemplate(ballotMode);
-                    String weightName = (Int32)ballotMode == 0 ? dataSet.HeadsName : dataSet.GetWeightNameFromTemplate(ballotMode);
+                    String weightName = ballotMode == BallotMode.Heads ? dataSet.HeadsName : dataSet.GetWeightNameFromTemplate(ballotMode);
 
                     Int32 totalsOrHeads = dataSet.GetTotalListedShares(ballotMode, out Double totalWeight);
-                    Decimal totsRepresnted = Convert.ToDecimal(totalWeight);
-                    String totsRepresentedText = totsRepresnted.ToString(precision);
-                    Int32 maxLength = Math.Max(totsRepresentedText.Length, weightName.Length);
+                    Decimal totalListed = Convert.ToDecimal(totalWeight);
+                    String totalListedText = totalListed.ToString(precision);
+                    Int32 maxLength = Math.Max(totalListedText.Length, weightName.Length);
 
-                    Boolean k = (int)ballotMode != 0 && currentTopicRow.Majority == (uint)Majority.QualifiedYesNo;
+                    Boolean showHeads = ballotMode != BallotMode.Heads && currentTopicRow.Majority == (uint)Majority.QualifiedYesNo;
 
                     sw.WriteLine();
 
@@ -1740,15 +1732,15 @@ namespace PrileTix {
 
                         sw.WriteLine();
 
-                        Int32 totalistedw = Math.Max(Properties.Resources.BallotMode.Length, 16);
-                        Int32 totalsl = dataSet.DataTableTotals.Rows[0].ItemArray.Max(s => s.ToString().Length);
-                        Int32 totalsrepl = dataSet.DataTableTotals.Rows[1].ItemArray.Max(s => s.ToString().Length);
+                        Int32 modeWidth = Math.Max(Properties.Resources.BallotMode.Length, 16);
+                        Int32 listedWidth = dataSet.DataTableTotals.Rows[0].ItemArray.Max(s => s.ToString().Length);
+                        Int32 representedWidth = dataSet.DataTableTotals.Rows[1].ItemArray.Max(s => s.ToString().Length);
 
-                        format = "{0,-" + totalistedw + "} | {1," + totalsl + "} | {2," + totalsrepl + "} | {3," + "100,00 %".Length + "}";
+                        format = "{0,-" + modeWidth + "} | {1," + listedWidth + "} | {2," + representedWidth + "} | {3," + "100,00 %".Length + "}";
                         sw.WriteLine(String.Format(format, Properties.Resources.BallotMode, Properties.Resources.Listed, Properties.Resources.Represented, "%"));
 
-                        for (Int32 gridindex = 1; gridindex < dataSet.DataTableTotals.Columns.Count; gridindex++) {
-                            sw.WriteLine(String.Format(format, dataSet.DataTableTotals.Columns[gridindex].Caption, dataSet.DataTableTotals.Rows[0][gridindex], dataSet.DataTableTotals.Rows[1][gridindex], dataSet.DataTableTotals.Rows[2][gridindex]));
+                        for (Int32 column = 1; column < dataSet.DataTableTotals.Columns.Count; column++) {
+                            sw.WriteLine(String.Format(format, dataSet.DataTableTotals.Columns[column].Caption, dataSet.DataTableTotals.Rows[0][column], dataSet.DataTableTotals.Rows[1][column], dataSet.DataTableTotals.Rows[2][column]));
                         }
 
                     } else {
@@ -1783,7 +1775,7 @@ namespace PrileTix {
 
                             Boolean passed = dataSet.CheckQuorum(this.currentTopicRow, ballotMode, this.result, this.weightCount, dataSet.VotingSettings.NotVotedAbstains, dataSet.VotingSettings.AbstainIncluded, out decimal majorityRequired, out decimal majorityToReach);
 
-                            if (k && majorityRequired != -1) {
+                            if (showHeads && majorityRequired != -1) {
                                 if (passed) {
                                     passed = dataSet.CheckQuorum(this.currentTopicRow, BallotMode.Heads, this.result, this.weightCount, dataSet.VotingSettings.NotVotedAbstains, dataSet.VotingSettings.AbstainIncluded, out majorityRequired, out majorityToReach);
                                 }
@@ -1801,21 +1793,21 @@ namespace PrileTix {
                         String format2 = " {0," + maxLength + ":" + precision + "}";
                         String format3 = " {0," + dataSet.HeadsName.Length + ":N0} |";
                         String header = String.Format(format, Properties.Resources.BallotMode);
-                        if (k) {
+                        if (showHeads) {
                             header += String.Format(format3, dataSet.HeadsName);
                         }
                         header += String.Format(format2, weightName);
                         sw.WriteLine(header);
 
                         header = String.Format(format, Properties.Resources.AllVotes);
-                        if (k) {
+                        if (showHeads) {
                             header += String.Format(format3, totalsOrHeads);
                         }
-                        header += String.Format(format2, totsRepresnted);
+                        header += String.Format(format2, totalListed);
                         sw.WriteLine(header);
 
                         header = String.Format(format, Properties.Resources.AttendingVotes);
-                        if (k) {
+                        if (showHeads) {
                             Decimal castedVotesHeads = 0;
                             for (int j = 0; j < result.GetLength(0); j++) {
                                 castedVotesHeads += result[j, 0];
@@ -1824,44 +1816,44 @@ namespace PrileTix {
                         }
                         Decimal castedVotes = 0;
                         for (Int32 i = 0; i < result.GetLength(0); i++) {
-                            castedVotes += result[i, l0];
+                            castedVotes += result[i, index];
                         }
                         header += String.Format(format2, castedVotes);
                         sw.WriteLine(header);
 
                         if (IsYesNoAbstain) {
                             header = String.Format(format, Properties.Resources.Yes);
-                            if (k) {
+                            if (showHeads) {
                                 header += String.Format(format3, result[1, 0]);
                             }
-                            header += String.Format(format2, result[1, l0]);
+                            header += String.Format(format2, result[1, index]);
                             sw.WriteLine(header);
 
                             header = String.Format(format, Properties.Resources.No);
-                            if (k) {
+                            if (showHeads) {
                                 header += String.Format(format3, result[2, 0]);
                             }
-                            header += String.Format(format2, result[2, l0]);
+                            header += String.Format(format2, result[2, index]);
                             sw.WriteLine(header);
 
                             header = String.Format(format, Properties.Resources.Abstain);
-                            if (k) {
+                            if (showHeads) {
                                 Decimal totAbstains = result[3, 0];
                                 if (dataSet.VotingSettings.NotVotedAbstains) {
                                     totAbstains += result[0, 0];
                                 }
                                 header += String.Format(format3, totAbstains);
                             }
-                            Decimal abstains = result[3, l0];
+                            Decimal abstains = result[3, index];
                             if (dataSet.VotingSettings.NotVotedAbstains) {
-                                abstains += result[0, l0];
+                                abstains += result[0, index];
                             }
                             header += String.Format(format2, abstains);
                             sw.WriteLine(header);
 
                         } else if (IsOpinionPoll) {
                             for (Int32 i = 1; i < result.GetLength(0); i++) {
-                                header = String.Format(format, i) + String.Format(format2, result[i, l0]);
+                                header = String.Format(format, i) + String.Format(format2, result[i, index]);
                                 sw.WriteLine(header);
                             }
                         }
@@ -1885,7 +1877,7 @@ namespace PrileTix {
                         sw.WriteLine();
                         DataSet4Elections.MembersTemplateRow t = dataSet.MembersTemplate.Rows[0] as DataSet4Elections.MembersTemplateRow;
                         sw.Write(String.Format("{0,4} | {1,-10}", t.ID, Properties.Resources.Vote));
-                        if (k) {
+                        if (showHeads) {
                             sw.Write(String.Format(format1, dataSet.HeadsName));
                         }
                         sw.Write(String.Format(format, weightName));
@@ -1905,7 +1897,7 @@ namespace PrileTix {
                             if (ballotMode == BallotMode.Heads) {
                                 sw.Write(String.Format(format, memberRow.Heads));
                             } else {
-                                if (k) {
+                                if (showHeads) {
                                     sw.Write(String.Format(format1, memberRow.Heads));
                                 }
                                 Double shares = memberRow.IsNull(ballotMode.ToString()) ? 0 : (Double)memberRow[ballotMode.ToString()];
@@ -2047,7 +2039,7 @@ namespace PrileTix {
             labelCountDown.Visible = false;
                         
             formSetup.buttonRegister.Enabled = true;
-            formSetup.buttonDisconnect.Enabled = Connected == true ? true : false;
+            formSetup.buttonDisconnect.Enabled = Connected == true;
             buttonClear.Enabled = true;
 
             UpdateButtonPreviousNext();
@@ -2239,10 +2231,8 @@ namespace PrileTix {
 
             AutoSizeCountLabels();
 
-            var top1 = 24;
-            this.labelVotes.Top = this.labelVoteCount.Top = this.buttonClose.Top - this.labelVoteCount.Height - top1;
-            var top2 = offs;
-            this.labelDelegates.Top = this.labelDelegateCount.Top = this.labelVotes.Top - this.labelDelegates.Height - top2;
+            this.labelVotes.Top = this.labelVoteCount.Top = this.buttonClose.Top - this.labelVoteCount.Height - 24;
+            this.labelDelegates.Top = this.labelDelegateCount.Top = this.labelVotes.Top - this.labelDelegates.Height - offs;
             this.labelMajority.Top = this.labelPrompt.Top = this.labelDelegates.Top;
             this.labelMajority.Visible = this.labelPrompt.Visible = false;
             this.labelPrinciple.Top = this.labelCountDown.Top = this.labelVotes.Top;
@@ -2719,7 +2709,7 @@ namespace PrileTix {
                 this.MultiSelect = false;
                 this.ReadOnly = true;
                 this.RowHeadersVisible = false;
-                this.RowTemplate.DefaultCellStyle.Font = new Font("Arial", 14.25F, FontStyle.Regular, GraphicsUnit.Point, (( 0 )));
+                this.RowTemplate.DefaultCellStyle.Font = new Font("Arial", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
                 this.RowTemplate.Height = 30;
                 this.RowTemplate.Resizable = DataGridViewTriState.False;
                 this.SelectionMode = DataGridViewSelectionMode.CellSelect;
