@@ -40,7 +40,7 @@ namespace PrileTix
         private const float sigImgHeight = 33.75f;
         private bool? cellClicked;
         private object[] headerData;
-        private readonly string csvFiles = PrileTix.Properties.Resources.CsvFiles + " (*.csv)|*.csv|" + PrileTix.Properties.Resources.AllFiles + " (*.*)|*.*";
+        private readonly string csvFiles = Properties.Resources.CsvFiles + " (*.csv)|*.csv|" + Properties.Resources.AllFiles + " (*.*)|*.*";
 
         public FormMembers(DataSet4Elections dataSet)
         {
@@ -335,8 +335,7 @@ namespace PrileTix
             // Excludes the current member from the choices, so a member cannot pick itself as
             // proxy.
             bindingSourceMembersCombo.Filter = "ID <> " + memberID.ToString();
-            int proxyColumnIndex = columnProxy.Index;
-            comboBoxNames.SelectedValue = dataGridMembers.Rows[rowIndex].Cells[proxyColumnIndex].Value;
+            comboBoxNames.SelectedValue = dataGridMembers.Rows[rowIndex].Cells[columnProxy.Index].Value;
             comboBoxNames.Visible = true;
         }
 
@@ -344,8 +343,8 @@ namespace PrileTix
         {
             log.Debug("FillProxyVotesGrid " + memberID);
             string filter = "MemberID = " + memberID;
-            // Topics whose VotingType is not 0 are excluded from the votes shown.
-            foreach (DataSet4Elections.TopicsRow topic in dataSet.Topics.Select("VotingType <> " + 0))
+            // Proxy votes are shown for yes/no/abstain topics only.
+            foreach (DataSet4Elections.TopicsRow topic in dataSet.Topics.Select("VotingType <> " + (int)VotingType.YesNoAbstain))
             {
                 filter += " AND TopID <> " + topic.ID;
             }
@@ -512,24 +511,24 @@ namespace PrileTix
         private void FormMembers_Resize(object sender, EventArgs e)
         {
             log.Debug("FormMembers_Resize " + Width + "," + Height);
-            int w = 8;
-            int h = 6;
-            int bCenter = 73;
-            int lp = 6;
+            const int space = 8;
+            const int spaceButton = 6;
+            const int bottom = 73; // buttonOK
+            const int spaceGrid = 6;
 
             // The picker is positioned in cell coordinates, so it is hidden whenever the layout or
             // the scroll position changes.
             comboBoxNames.Visible = false;
 
-            dataGridMembers.Width = dataGridTotals.Width = dataGridProxyVotes.Width = Width - dataGridMembers.Left * 2 - w * 2;
+            dataGridMembers.Width = dataGridTotals.Width = dataGridProxyVotes.Width = Width - dataGridMembers.Left * 2 - space * 2;
             int right = dataGridMembers.Left + dataGridMembers.Width;
 
             buttonCancel.Left = right - buttonCancel.Width;
-            buttonOK.Left = buttonCancel.Left - buttonOK.Width - h;
+            buttonOK.Left = buttonCancel.Left - buttonOK.Width - spaceButton;
             textBoxSearch.Left = right - textBoxSearch.Width;
-            labelSearch.Left = textBoxSearch.Left - labelSearch.Width - h;
+            labelSearch.Left = textBoxSearch.Left - labelSearch.Width - spaceButton;
 
-            buttonOK.Top = buttonCancel.Top = buttonSignAdministrator.Top = buttonSignBoard.Top = Height - bCenter;
+            buttonOK.Top = buttonCancel.Top = buttonSignAdministrator.Top = buttonSignBoard.Top = Height - bottom;
 
             labelAdministrator.Top = labelBoard.Top = buttonOK.Top + 5;
             textBoxAdministrator.Top = textBoxBoard.Top = labelAdministrator.Top - 3;
@@ -537,13 +536,13 @@ namespace PrileTix
             // The space left for the members and proxy votes grids, between the grid top and the
             // OK button, after the totals grid, the label and the fixed gaps. The proxy votes grid
             // gets at most eight rows or half of this space, and the members grid takes the rest.
-            int dataHeight = buttonOK.Top - dataGridMembers.Top - dataGridTotals.Height - labelProxies.Height - 3 * lp - 10 - 11;
+            int dataHeight = buttonOK.Top - dataGridMembers.Top - dataGridTotals.Height - labelProxies.Height - 3 * spaceGrid - 10 - 11;
             dataGridProxyVotes.Height = Math.Min(dataGridProxyVotes.RowTemplate.Height * 8, dataHeight / 2);
             dataGridMembers.Height = dataHeight - dataGridProxyVotes.Height;
 
-            dataGridProxyVotes.Top = buttonOK.Top - dataGridProxyVotes.Height - lp;
-            labelProxies.Top = dataGridProxyVotes.Top - lp - 10;
-            dataGridTotals.Top = labelProxies.Top - dataGridTotals.Height - lp - 11;
+            dataGridProxyVotes.Top = buttonOK.Top - dataGridProxyVotes.Height - spaceGrid;
+            labelProxies.Top = dataGridProxyVotes.Top - spaceGrid - 10;
+            dataGridTotals.Top = labelProxies.Top - dataGridTotals.Height - spaceGrid - 11;
         }
 
         private void dataGridMembers_Scroll(object sender, ScrollEventArgs e)
@@ -697,7 +696,7 @@ namespace PrileTix
                 var column = dataGridMembers.Columns["column" + columnName];
                 message = message.Replace("'" + columnName, "'" + column.HeaderText);
             }
-            System.Windows.Forms.MessageBox.Show(message, Properties.Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(message, Properties.Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void comboBoxNames_SelectedIndexChanged(object sender, EventArgs e)

@@ -16,12 +16,12 @@ namespace PrileTix
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger("FormSetup");
 
         readonly string filterSessionFiles = "OwnARS " +
-            PrileTix.Properties.Resources.Sessions + " (*.osf)|*.osf";
-        readonly string filterImageFiles = PrileTix.Properties.Resources.ImageFiles +
+            Properties.Resources.Sessions + " (*.osf)|*.osf";
+        readonly string filterImageFiles = Properties.Resources.ImageFiles +
             " (*.bmp; *.jpg; *.gif; *.tif; *.png)|*.bmp;*.jpg;*.gif;*.tif;*.png|" +
-            PrileTix.Properties.Resources.AllFiles + " (*.*)|*.*";
-        readonly string filterTextFiles = PrileTix.Properties.Resources.TextFiles +
-            " (*.txt)|*.txt|" + PrileTix.Properties.Resources.AllFiles + " (*.*)|*.*";
+            Properties.Resources.AllFiles + " (*.*)|*.*";
+        readonly string filterTextFiles = Properties.Resources.TextFiles +
+            " (*.txt)|*.txt|" + Properties.Resources.AllFiles + " (*.*)|*.*";
 
         private int keypadStart = 1;
         private int keypadRegisteredCount;
@@ -41,11 +41,11 @@ namespace PrileTix
 
             this.comboBoxLanguage.DataSource = new Language[]
                 {
-                    new Language(string.Empty, PrileTix.Properties.Resources.LanguageSystem),
-                    new Language("en", PrileTix.Properties.Resources.LanguageEN),
-                    new Language("de", PrileTix.Properties.Resources.LanguageDE),
-                    new Language("de-CH", PrileTix.Properties.Resources.LanguageDE_CH),
-                    new Language("it", PrileTix.Properties.Resources.LanguageIT)
+                    new Language(string.Empty, Properties.Resources.LanguageSystem),
+                    new Language("en", Properties.Resources.LanguageEN),
+                    new Language("de", Properties.Resources.LanguageDE),
+                    new Language("de-CH", Properties.Resources.LanguageDE_CH),
+                    new Language("it", Properties.Resources.LanguageIT)
                 };
 
             // The abstain option is offered only for German locales other than Swiss German.
@@ -65,7 +65,7 @@ namespace PrileTix
             dataSet.MetaSigningChanged += this.dataSet_MetaSigningChanged;
 
             this.labelProduct.Text = Application.ProductName;
-            this.labelVersion.Text = PrileTix.Properties.Resources.Version + " " + Application.ProductVersion;
+            this.labelVersion.Text = Properties.Resources.Version + " " + Application.ProductVersion;
             this.UpdateLicense();
 
             // UpdateLicense has set keypadLicenseCount by now; LoadSettings may later replace this
@@ -138,7 +138,7 @@ namespace PrileTix
             {
                 OpenFileDialog openFileDialog = new OpenFileDialog();
 
-                openFileDialog.Title = PrileTix.Properties.Resources.OpenSession;
+                openFileDialog.Title = Properties.Resources.OpenSession;
                 openFileDialog.Filter = this.filterSessionFiles;
                 openFileDialog.CheckFileExists = true;
                 if (openFileDialog.ShowDialog() != DialogResult.OK)
@@ -157,7 +157,7 @@ namespace PrileTix
             }
             catch (Exception)
             {
-                MessageBox.Show(string.Format(PrileTix.Properties.Resources.InvalidFileFormat, Path.GetFileName(filePath)), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(Properties.Resources.InvalidFileFormat, Path.GetFileName(filePath)), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             this.textBoxSession.Text = this.ShortenPathName(this.dataSet.FilePath, maxPathLength);
@@ -193,7 +193,7 @@ namespace PrileTix
                     saveFileDialog.FileName = Path.GetFileName(filePath);
                 }
 
-                saveFileDialog.Title = PrileTix.Properties.Resources.SaveSessionAs;
+                saveFileDialog.Title = Properties.Resources.SaveSessionAs;
                 saveFileDialog.Filter = this.filterSessionFiles;
                 if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 {
@@ -214,7 +214,7 @@ namespace PrileTix
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format(PrileTix.Properties.Resources.SaveSessionError, ex.Message), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(Properties.Resources.SaveSessionError, ex.Message), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -229,7 +229,7 @@ namespace PrileTix
         {
             if (this.dataSet.HasChanges())
             {
-                string question = PrileTix.Properties.Resources.SaveChanges;
+                string question = Properties.Resources.SaveChanges;
                 DialogResult result = MessageBox.Show(question, Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (result == DialogResult.Cancel)
                 {
@@ -336,7 +336,7 @@ namespace PrileTix
         /// <returns>True if values are correct. Otherwise an error message will be shown.</returns>
         private bool AcceptUserInput()
         {
-            string invalid = PrileTix.Properties.Resources.InvalidKeypad + "\n";
+            string invalid = Properties.Resources.InvalidKeypad + "\n";
 
             // An unparsable entry leaves 0 here, which the range check below rejects, so the
             // exception is deliberately swallowed.
@@ -352,14 +352,14 @@ namespace PrileTix
             if (from < 1 || from > KeypadMax)
             {
                 this.textBoxKeypadLow.Focus();
-                MessageBox.Show(invalid + string.Format(PrileTix.Properties.Resources.InvalidKeypadNumbers, 1, KeypadMax), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(invalid + string.Format(Properties.Resources.InvalidKeypadNumbers, 1, KeypadMax), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
             // Upper bound shown in the error messages: a licensed block beginning at 'from',
             // capped at KeypadMax. E.g. from 990 with 20 licenses gives min(1009, 999) = 999.
             int highest = Math.Min(from + this.keypadLicenseCount - 1, KeypadMax);
-            string entryRange = string.Format(PrileTix.Properties.Resources.InvalidKeypadNumbers, this.textBoxKeypadLow.Text, highest);
+            string entryRange = string.Format(Properties.Resources.InvalidKeypadNumbers, this.textBoxKeypadLow.Text, highest);
 
             int to = 0;
             try
@@ -382,7 +382,7 @@ namespace PrileTix
             if (to > from + this.keypadLicenseCount - 1)
             {
                 this.textBoxKeypadHigh.Focus();
-                string msgLicense = string.Format(PrileTix.Properties.Resources.InvalidKeypadCount, this.keypadLicenseCount) + "\n";
+                string msgLicense = string.Format(Properties.Resources.InvalidKeypadCount, this.keypadLicenseCount) + "\n";
                 MessageBox.Show(msgLicense + entryRange, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -390,7 +390,7 @@ namespace PrileTix
             if (to > KeypadMax)
             {
                 this.textBoxKeypadHigh.Focus();
-                string msgMax = string.Format(PrileTix.Properties.Resources.InvalidKeypadMax, KeypadMax);
+                string msgMax = string.Format(Properties.Resources.InvalidKeypadMax, KeypadMax);
                 MessageBox.Show(invalid + msgMax, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -569,7 +569,7 @@ namespace PrileTix
 
             if (!result)
             {
-                MessageBox.Show(PrileTix.Properties.Resources.InvalidLicenseKey, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Properties.Resources.InvalidLicenseKey, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
 
@@ -722,7 +722,7 @@ namespace PrileTix
             {
                 if (((FormMain)this.Owner).Polling)
                 {
-                    DialogResult result = MessageBox.Show(PrileTix.Properties.Resources.PromptExit, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    DialogResult result = MessageBox.Show(Properties.Resources.PromptExit, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                     if (result == DialogResult.No)
                     {
                         e.Cancel = true;
@@ -764,7 +764,7 @@ namespace PrileTix
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
 
-            openFileDialog.Title = PrileTix.Properties.Resources.SelectLogo;
+            openFileDialog.Title = Properties.Resources.SelectLogo;
             openFileDialog.Filter = this.filterImageFiles;
             openFileDialog.CheckFileExists = true;
             if (!string.IsNullOrEmpty(this.logoFileName))
@@ -884,7 +884,7 @@ namespace PrileTix
                 // Cancelling Validating keeps focus in the box until the value lies within
                 // timerPresetMin..timerPresetMax.
                 e.Cancel = true;
-                MessageBox.Show(Properties.Resources.InvalidInput + "\n" + string.Format(Properties.Resources.InvalidKeypadNumbers, 5, timerPresetMax), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Properties.Resources.InvalidInput + "\n" + string.Format(Properties.Resources.InvalidKeypadNumbers, timerPresetMin, timerPresetMax), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

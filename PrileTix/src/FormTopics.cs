@@ -49,8 +49,8 @@ namespace PrileTix
 			}
 		}
 
-		private readonly string filterFiles = PrileTix.Properties.Resources.CsvFiles + " (*.csv)|*.csv|"
-			+ PrileTix.Properties.Resources.TextFiles + " (*.txt)|*.txt|" + PrileTix.Properties.Resources.AllFiles + " (*.*)|*.*";
+		private readonly string filterFiles = Properties.Resources.CsvFiles + " (*.csv)|*.csv|"
+			+ Properties.Resources.TextFiles + " (*.txt)|*.txt|" + Properties.Resources.AllFiles + " (*.*)|*.*";
 
 
 		public FormTopics(DataSet4Elections dataSet)
@@ -58,9 +58,9 @@ namespace PrileTix
 			InitializeComponent();
 			columnVotingType.DataSource = new VotingTypeItem[]
 			{
-				new VotingTypeItem(VotingType.YesNoAbstain, PrileTix.Properties.Resources.YesNoAbstain),
-				new VotingTypeItem(VotingType.AttendanceCheck, PrileTix.Properties.Resources.AttendanceCheck),
-				new VotingTypeItem(VotingType.OpinionPoll, PrileTix.Properties.Resources.OpinionPoll)
+				new VotingTypeItem(VotingType.YesNoAbstain, Properties.Resources.YesNoAbstain),
+				new VotingTypeItem(VotingType.AttendanceCheck, Properties.Resources.AttendanceCheck),
+				new VotingTypeItem(VotingType.OpinionPoll, Properties.Resources.OpinionPoll)
 			};
 			columnVotingType.DisplayMember = "DisplayName";
 			columnVotingType.ValueMember = "Value";
@@ -94,7 +94,7 @@ namespace PrileTix
 			// Forty consecutive BallotMode values starting at Shares1 are tried, and only those
 			// with a non-empty weight name from the template are offered. Heads is always the
 			// first entry.
-			for (int k = 1; k < 41; k++)
+			for (int k = 1; k < (int)BallotMode.Count; k++)
 			{
 				string weightName = dataSet.GetWeightNameFromTemplate(mode);
 				if (!string.IsNullOrEmpty(weightName))
@@ -118,7 +118,7 @@ namespace PrileTix
 			}
 			catch (Exception exc)
 			{
-				MessageBox.Show(string.Format(PrileTix.Properties.Resources.ImportAgendaError, exc.Message),
+				MessageBox.Show(string.Format(Properties.Resources.ImportAgendaError, exc.Message),
 					Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
@@ -144,7 +144,7 @@ namespace PrileTix
 					++count;
 				}
 			}
-			string msg = (count == 1) ? PrileTix.Properties.Resources.ImportLine1 : string.Format(PrileTix.Properties.Resources.ImportLines, count);
+			string msg = (count == 1) ? Properties.Resources.ImportLine1 : string.Format(Properties.Resources.ImportLines, count);
 			MessageBox.Show(msg, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
@@ -307,7 +307,7 @@ namespace PrileTix
 						skipped.Add(lineNumber);
 				}
 
-				string msg = (count == 1) ? PrileTix.Properties.Resources.ImportLine1 : string.Format(PrileTix.Properties.Resources.ImportLines, count);
+				string msg = (count == 1) ? Properties.Resources.ImportLine1 : string.Format(Properties.Resources.ImportLines, count);
 				if (skipped.Count > 0)
 				{
 					string lines = string.Join(", ", skipped.ToArray());
@@ -318,13 +318,13 @@ namespace PrileTix
 						int pos = lines.LastIndexOf(", ");
 						if (pos >= 0)
 						{
-							lines = lines.Remove(pos, 1).Insert(pos, " " + PrileTix.Properties.Resources.And);
+							lines = lines.Remove(pos, 1).Insert(pos, " " + Properties.Resources.And);
 						}
-						msg += "\n" + string.Format(PrileTix.Properties.Resources.ImportLinesError, lines);
+						msg += "\n" + string.Format(Properties.Resources.ImportLinesError, lines);
 					}
 					else
 					{
-						msg += "\n" + string.Format(PrileTix.Properties.Resources.ImportLine1Error, lines);
+						msg += "\n" + string.Format(Properties.Resources.ImportLine1Error, lines);
 					}
 				}
 
@@ -432,7 +432,7 @@ namespace PrileTix
 			{ } // Handle in next if block
 			if (quorum < 0 || quorum > 100)
 			{
-				throw new FormatException(string.Format(PrileTix.Properties.Resources.InvalidKeypadNumbers, 0, 100));
+				throw new FormatException(string.Format(Properties.Resources.InvalidKeypadNumbers, 0, 100));
 			}
 			return quorum;
 		}
@@ -525,7 +525,7 @@ namespace PrileTix
 					}
 					catch (FormatException exc)
 					{
-						MessageBox.Show(exc.Message, PrileTix.Properties.Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(exc.Message, Properties.Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						e.Cancel = true;
 						bindingSourceTopics.CancelEdit();
 					}
@@ -550,7 +550,7 @@ namespace PrileTix
 		private void dataGridTopics_DataError(object sender, DataGridViewDataErrorEventArgs e)
 		{
 			string msg = e.Exception.Message;
-			int pos = msg.IndexOf(PrileTix.Properties.Resources.Column);
+			int pos = msg.IndexOf(Properties.Resources.Column);
 			if (pos >= 0)
 			{
 				// The 8 skips the Column resource text plus its quote. The message word and the
@@ -560,7 +560,7 @@ namespace PrileTix
 				DataGridViewColumn column = dataGridTopics.Columns["column" + name];
 				msg = msg.Replace("'" + name, "'" + column.HeaderText);
 			}
-			MessageBox.Show(msg, PrileTix.Properties.Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			MessageBox.Show(msg, Properties.Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 
@@ -699,7 +699,7 @@ namespace PrileTix
 		private void menuItemImport_Click(object sender, EventArgs e)
 		{
 			OpenFileDialog dlgOpen = new OpenFileDialog();
-			dlgOpen.Title = PrileTix.Properties.Resources.ImportAgenda;
+			dlgOpen.Title = Properties.Resources.ImportAgenda;
 			dlgOpen.Filter = filterFiles;
 			dlgOpen.CheckFileExists = true;
 			if (dlgOpen.ShowDialog() == DialogResult.OK)
@@ -712,7 +712,7 @@ namespace PrileTix
 					}
 					catch (Exception exc)
 					{
-						string msg = string.Format(PrileTix.Properties.Resources.ImportAgendaError, exc.Message);
+						string msg = string.Format(Properties.Resources.ImportAgendaError, exc.Message);
 						MessageBox.Show(msg, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
