@@ -79,7 +79,7 @@ namespace PrileTix
       table.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
       table.DefaultCell.SetLeading( 0, 1.3f );
 
-      Font fnt = FontFactory.GetFont( FontFactory.HELVETICA, 9, iTextSharp.text.Font.BOLD );
+      Font fnt = FontFactory.GetFont( FontFactory.HELVETICA, 9, Font.BOLD );
 
       // The first header is the template's Tag caption, or its ID caption when the template has no
       // Tag.
@@ -186,14 +186,14 @@ namespace PrileTix
           doc.Open();
 
           // Title
-          string str1 = Path.GetFileNameWithoutExtension( dataSet.FilePath );
-          string str2 = Resources.AttendanceListSubtitle;
+          string title = Path.GetFileNameWithoutExtension( dataSet.FilePath );
+          string subtitle = Resources.AttendanceListSubtitle;
 
-          Font fnt1 = FontFactory.GetFont( FontFactory.HELVETICA, 11, iTextSharp.text.Font.BOLD );
-          Paragraph p = new Paragraph( str1, fnt1 );
+          Font titleFont = FontFactory.GetFont( FontFactory.HELVETICA, 11, Font.BOLD );
+          Paragraph p = new Paragraph( title, titleFont );
           doc.Add( p );
 
-          p = new Paragraph( str2, fnt1 );
+          p = new Paragraph( subtitle, titleFont );
           p.SpacingAfter = 20;
           doc.Add( p );
 
@@ -277,7 +277,7 @@ namespace PrileTix
         table.SpacingAfter = 10;
 
         // Make a header row
-        Font fnt = FontFactory.GetFont( FontFactory.HELVETICA, 9, iTextSharp.text.Font.BOLD );
+        Font fnt = FontFactory.GetFont( FontFactory.HELVETICA, 9, Font.BOLD );
 
         table.AddCell( string.Empty );
         for( int i = 0; i < otherCols; i++ )
@@ -325,16 +325,16 @@ namespace PrileTix
           doc.Open();
 
           // Title
-          string str1 = Path.GetFileNameWithoutExtension( dataSet.FilePath );
+          string title = Path.GetFileNameWithoutExtension( dataSet.FilePath );
           // The overview is stamped with the time it was generated, in the current culture's short
           // date and time format.
-          string str2 = Resources.AttendanceOverviewSubtitle + " - " + DateTime.Now.ToString( "g" );
+          string subtitle = Resources.AttendanceOverviewSubtitle + " - " + DateTime.Now.ToString( "g" );
 
-          Font fnt1 = FontFactory.GetFont( FontFactory.HELVETICA, 11, iTextSharp.text.Font.BOLD );
-          Paragraph p = new Paragraph( str1, fnt1 );
+          Font titleFont = FontFactory.GetFont( FontFactory.HELVETICA, 11, Font.BOLD );
+          Paragraph p = new Paragraph( title, titleFont );
           doc.Add( p );
 
-          p = new Paragraph( str2, fnt1 );
+          p = new Paragraph( subtitle, titleFont );
           p.SpacingAfter = 20;
           doc.Add( p );
 
@@ -360,9 +360,9 @@ namespace PrileTix
 
     public string CreateMinutes( bool notVotedAbstains, bool abstainIncluded )
     {
-      Font fnt1 = FontFactory.GetFont( FontFactory.HELVETICA, 11, iTextSharp.text.Font.BOLD );
-      Font fnt2 = FontFactory.GetFont( FontFactory.HELVETICA, 9, iTextSharp.text.Font.BOLD );
-      Font fnt3 = FontFactory.GetFont( FontFactory.HELVETICA, 9 );
+      Font titleFont = FontFactory.GetFont( FontFactory.HELVETICA, 11, Font.BOLD );
+      Font labelFont = FontFactory.GetFont( FontFactory.HELVETICA, 9, Font.BOLD );
+      Font textFont = FontFactory.GetFont( FontFactory.HELVETICA, 9 );
 
       // The minutes replace the data file's extension with .pdf in the same folder, overwriting
       // any earlier minutes.
@@ -384,25 +384,25 @@ namespace PrileTix
           // Community
           DataSet4Elections.MetaRow row = dataSet.Meta.Rows[0] as DataSet4Elections.MetaRow;
 
-          string str1 = string.Format( "{0}\r\n{1}", Resources.OwnersMeeting,
+          string text = string.Format( "{0}\r\n{1}", Resources.OwnersMeeting,
             FormatAddress( row.CommunityName, row.CommunityAddress, row.CommunityCity, row.CommunityZip ) );
 
           // Removes the gaps the address format leaves when a middle part is empty.
-          Paragraph p = new Paragraph( str1.Replace( ", ,", "," ), fnt1 );
+          Paragraph p = new Paragraph( text.Replace( ", ,", "," ), titleFont );
           p.SpacingAfter = 5;
           doc.Add( p );
 
           PlaceLogo( doc, 2.5f * p.Leading );
 
           // Venue
-          str1 = string.Format( "{0}: {1}\r\n{2}: {3}\r\n{4}: {5}\r\n{6}: {7}",
+          text = string.Format( "{0}: {1}\r\n{2}: {3}\r\n{4}: {5}\r\n{6}: {7}",
             Resources.Venue,
             FormatAddress( row.VenueName, row.VenueAddress, row.VenueCity, row.VenueZip ),
             Resources.Chairman, row.Chairman,
             Resources.StartOfMeeting, row.IsMeetingStartNull() ? string.Empty : row.MeetingStart.ToString( "g" ),
             Resources.EndOfMeeting, row.IsMeetingEndNull() ? string.Empty : row.MeetingEnd.ToString( "g" ) );
 
-          p = new Paragraph( str1.Replace( ", ,", "," ), fnt3 );
+          p = new Paragraph( text.Replace( ", ,", "," ), textFont );
           doc.Add( p );
 
           // Topics
@@ -421,9 +421,9 @@ namespace PrileTix
             if( !topRow.IsResultNull() || comment.Length != 0 )
             {
               // Name and description
-              str1 = topRow.Name + Environment.NewLine + topRow.Description.Replace( "\\n", Environment.NewLine );
+              text = topRow.Name + Environment.NewLine + topRow.Description.Replace( "\\n", Environment.NewLine );
 
-              p = new Paragraph( str1.Trim(), fnt1 );
+              p = new Paragraph( text.Trim(), titleFont );
               p.SpacingBefore = 15;
               p.SpacingAfter = 10;
               doc.Add( p );
@@ -448,7 +448,7 @@ namespace PrileTix
                     break;
                 }
 
-                str1 = string.Format( "{0} {1}\r\n{2}: {3}",
+                text = string.Format( "{0} {1}\r\n{2}: {3}",
                   Resources.ResolutionID, topRow.IsResolutionIDNull() ? "-" : topRow.ResolutionID.ToString( "N0" ),
                   Resources.Mode, voteMode );
 
@@ -461,26 +461,26 @@ namespace PrileTix
                   string quota = (mi.majority == Majority.QualifiedAll || mi.majority == Majority.QualifiedYesNo)
                     ? " (" + (dataSet.GetCultureSpecificQuota( topRow ) * 100) + " %)" : string.Empty;
 
-                  str1 += Environment.NewLine + string.Format( "{0}: {1}", Resources.Majority, mi.DisplayName + quota );
+                  text += Environment.NewLine + string.Format( "{0}: {1}", Resources.Majority, mi.DisplayName + quota );
                   if( notVotedAbstains )
                   {
-                    str1 += Environment.NewLine + Resources.NotVotingAbstains;
+                    text += Environment.NewLine + Resources.NotVotingAbstains;
                   }
                 }
-                p = new Paragraph( str1, fnt3 );
+                p = new Paragraph( text, textFont );
                 p.SpacingAfter = 5;
                 doc.Add( p );
               }
 
               // Topic
-              str1 = topRow.Text.Trim();
-              if( str1.Length > 0 )
+              text = topRow.Text.Trim();
+              if( text.Length > 0 )
               {
-                p = new Paragraph( Resources.Resolution + ":", fnt2 );
+                p = new Paragraph( Resources.Resolution + ":", labelFont );
                 p.SpacingAfter = 5;
                 doc.Add( p );
 
-                p = new Paragraph( str1, fnt3 );
+                p = new Paragraph( text, textFont );
                 p.IndentationLeft = 20;
                 p.SpacingAfter = 10;
                 doc.Add( p );
@@ -489,16 +489,16 @@ namespace PrileTix
               if( !topRow.IsResultNull() )
               {
                 // Result
-                BallotMode droppedMode = (BallotMode)topRow.BallotMode;
+                BallotMode mode = (BallotMode)topRow.BallotMode;
                 int ballotMode = topRow.BallotMode;
                 // showAll adds a heads column next to the weighted column. It applies only to
-                // weighted ballots that are attendance checks or have Majority value 2.
-                bool showAll = droppedMode != BallotMode.Heads && (votingType == VotingType.AttendanceCheck || topRow.Majority == 2);
+                // weighted ballots that are attendance checks or double qualified.
+                bool showAll = mode != BallotMode.Heads && (votingType == VotingType.AttendanceCheck || topRow.Majority == (uint)Majority.DoubleQualified);
 
-                string decFormat = dataSet.GetWeightPrecisionFromTemplate( droppedMode );
+                string decFormat = dataSet.GetWeightPrecisionFromTemplate( mode );
 
-                int totalHeads = dataSet.GetTotalListedShares( droppedMode, out double shares );
-                decimal m_totalShares = Convert.ToDecimal( shares );
+                int totalHeads = dataSet.GetTotalListedShares( mode, out double shares );
+                decimal totalShares = Convert.ToDecimal( shares );
 
                 decimal[,] table = null;
                 decimal[] weightCount = null;
@@ -513,7 +513,7 @@ namespace PrileTix
                 catch( Exception ex )
                 {
                   log.Error( "Failed to read saved result. " + ex.Message );
-                  p = new Paragraph( Resources.ReadResultError, fnt2 );
+                  p = new Paragraph( Resources.ReadResultError, labelFont );
                   doc.Add( p );
                   // An unreadable result writes an error line and skips the rest of this topic,
                   // including its comment.
@@ -523,7 +523,7 @@ namespace PrileTix
                 bool passed = false;
                 if( votingType == VotingType.YesNoAbstain )
                 {
-                  passed = dataSet.CheckQuorum( topRow, droppedMode, table, weightCount, notVotedAbstains, abstainIncluded,
+                  passed = dataSet.CheckQuorum( topRow, mode, table, weightCount, notVotedAbstains, abstainIncluded,
                     out decimal quorumShares, out decimal votesShares );
 
                   // When heads are shown too, the motion must also pass counted by heads. That
@@ -542,8 +542,8 @@ namespace PrileTix
                   // defeated line further down is still printed.
                   if( quorumShares != -1 ) // -1: failed to calc quorum
                   {
-                    str1 = passed ? Resources.MajorityPassed : Resources.MajorityFailed;
-                    p = new Paragraph( str1, fnt3 );
+                    text = passed ? Resources.MajorityPassed : Resources.MajorityFailed;
+                    p = new Paragraph( text, textFont );
                     doc.Add( p );
                   }
                 }
@@ -578,86 +578,86 @@ namespace PrileTix
 
                 // Top row
                 pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                pdfTable.AddCell( new Phrase( Resources.BallotMode, fnt2 ) );
+                pdfTable.AddCell( new Phrase( Resources.BallotMode, labelFont ) );
                 pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                 if( showAll )
                 {
-                  pdfTable.AddCell( new Phrase( dataSet.HeadsName, fnt3 ) );
+                  pdfTable.AddCell( new Phrase( dataSet.HeadsName, textFont ) );
                 }
 
-                str1 = (droppedMode == BallotMode.Heads) ? dataSet.HeadsName : dataSet.GetWeightNameFromTemplate( droppedMode );
-                pdfTable.AddCell( new Phrase( str1, fnt3 ) );
+                text = (mode == BallotMode.Heads) ? dataSet.HeadsName : dataSet.GetWeightNameFromTemplate( mode );
+                pdfTable.AddCell( new Phrase( text, textFont ) );
 
                 pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                pdfTable.AddCell( new Phrase( Resources.AllVotes, fnt2 ) );
+                pdfTable.AddCell( new Phrase( Resources.AllVotes, labelFont ) );
 
                 pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                 if( showAll )
                 {
-                  pdfTable.AddCell( new Phrase( totalHeads.ToString( "N0" ), fnt3 ) );
+                  pdfTable.AddCell( new Phrase( totalHeads.ToString( "N0" ), textFont ) );
                 }
-                pdfTable.AddCell( new Phrase( m_totalShares.ToString( decFormat ), fnt3 ) );
+                pdfTable.AddCell( new Phrase( totalShares.ToString( decFormat ), textFont ) );
 
                 pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                pdfTable.AddCell( new Phrase( Resources.AttendingVotes, fnt2 ) );
+                pdfTable.AddCell( new Phrase( Resources.AttendingVotes, labelFont ) );
 
                 pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
-                decimal hSum = 0;
+                decimal headsSum = 0;
                 if( showAll )
                 {
                   if( votingType == VotingType.AttendanceCheck )
                   {
                     // For an attendance check, row 1 holds those present. For other votes, the
                     // attendees are the sum of all rows.
-                    hSum = table[1, 0];
+                    headsSum = table[1, 0];
                   }
                   else
                   {
                     for( int idx = 0; idx < table.GetLength( 0 ); idx++ )
                     {
-                      hSum += table[idx, 0];
+                      headsSum += table[idx, 0];
                     }
                   }
-                  pdfTable.AddCell( new Phrase( hSum.ToString( "N0" ), fnt3 ) );
+                  pdfTable.AddCell( new Phrase( headsSum.ToString( "N0" ), textFont ) );
                 }
 
-                decimal SSum = 0;
+                decimal sharesSum = 0;
                 if( votingType == VotingType.AttendanceCheck )
                 {
-                  SSum = table[1, ballotMode];
+                  sharesSum = table[1, ballotMode];
                 }
                 else
                 {
                   for( int idx = 0; idx < table.GetLength( 0 ); idx++ )
                   {
-                    SSum += table[idx, ballotMode];
+                    sharesSum += table[idx, ballotMode];
                   }
                 }
-                pdfTable.AddCell( new Phrase( SSum.ToString( decFormat ), fnt3 ) );
+                pdfTable.AddCell( new Phrase( sharesSum.ToString( decFormat ), textFont ) );
 
                 switch( votingType )
                 {
                   case VotingType.YesNoAbstain:
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                    pdfTable.AddCell( new Phrase( Resources.Yes, fnt2 ) );
+                    pdfTable.AddCell( new Phrase( Resources.Yes, labelFont ) );
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                     if( showAll )
                     {
-                      pdfTable.AddCell( new Phrase( table[1, 0].ToString( "N0" ), fnt3 ) );
+                      pdfTable.AddCell( new Phrase( table[1, 0].ToString( "N0" ), textFont ) );
                     }
-                    pdfTable.AddCell( new Phrase( table[1, ballotMode].ToString( decFormat ), fnt3 ) );
+                    pdfTable.AddCell( new Phrase( table[1, ballotMode].ToString( decFormat ), textFont ) );
 
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                    pdfTable.AddCell( new Phrase( Resources.No, fnt2 ) );
+                    pdfTable.AddCell( new Phrase( Resources.No, labelFont ) );
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                     if( showAll )
                     {
-                      pdfTable.AddCell( new Phrase( table[2, 0].ToString( "N0" ), fnt3 ) );
+                      pdfTable.AddCell( new Phrase( table[2, 0].ToString( "N0" ), textFont ) );
                     }
-                    pdfTable.AddCell( new Phrase( table[2, ballotMode].ToString( decFormat ), fnt3 ) );
+                    pdfTable.AddCell( new Phrase( table[2, ballotMode].ToString( decFormat ), textFont ) );
 
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                    pdfTable.AddCell( new Phrase( Resources.Abstain, fnt2 ) );
+                    pdfTable.AddCell( new Phrase( Resources.Abstain, labelFont ) );
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                     if( showAll )
                     {
@@ -668,47 +668,47 @@ namespace PrileTix
                       {
                         abstain += table[0, 0];
                       }
-                      pdfTable.AddCell( new Phrase( abstain.ToString( "N0" ), fnt3 ) );
+                      pdfTable.AddCell( new Phrase( abstain.ToString( "N0" ), textFont ) );
                     }
-                    decimal abstainS = table[3, ballotMode];
+                    decimal abstainShares = table[3, ballotMode];
                     if( notVotedAbstains )
                     {
-                      abstainS += table[0, ballotMode];
+                      abstainShares += table[0, ballotMode];
                     }
-                    pdfTable.AddCell( new Phrase( abstainS.ToString( decFormat ), fnt3 ) );
+                    pdfTable.AddCell( new Phrase( abstainShares.ToString( decFormat ), textFont ) );
                     break;
 
                   case VotingType.AttendanceCheck:
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                    pdfTable.AddCell( new Phrase( "%", fnt2 ) );
+                    pdfTable.AddCell( new Phrase( "%", labelFont ) );
                     pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                     if( showAll )
                     {
                       // Attendance as a percentage, rounded to two decimals. For example, 45 of 60
                       // heads gives 75.00 %. A zero total shows 0 instead of dividing by zero.
-                      decimal value = totalHeads > 0 ? Math.Round( hSum / Convert.ToDecimal( totalHeads ) * 100, 2 ) : 0;
-                      pdfTable.AddCell( new Phrase( value.ToString( "N2" ) + " %", fnt3 ) );
+                      decimal value = totalHeads > 0 ? Math.Round( headsSum / Convert.ToDecimal( totalHeads ) * 100, 2 ) : 0;
+                      pdfTable.AddCell( new Phrase( value.ToString( "N2" ) + " %", textFont ) );
                     }
-                    decimal SSumP = m_totalShares > 0 ? Math.Round( SSum / m_totalShares * 100, 2 ) : 0;
-                    pdfTable.AddCell( new Phrase( SSumP.ToString( "N2" ) + " %", fnt3 ) );
+                    decimal sharesPercent = totalShares > 0 ? Math.Round( sharesSum / totalShares * 100, 2 ) : 0;
+                    pdfTable.AddCell( new Phrase( sharesPercent.ToString( "N2" ) + " %", textFont ) );
                     break;
 
                   case VotingType.OpinionPoll:
-                    DataRow[] drv = dataSet.PollOptions.Select( "TopID = " + topRow.ID, "Position" );
+                    DataRow[] options = dataSet.PollOptions.Select( "TopID = " + topRow.ID, "Position" );
                     // Result rows 1 and up are matched by position to the poll options ordered by
                     // Position. There must be at least one option per result row after row 0.
                     for( int idx = 1; idx < table.GetLength( 0 ); idx++ )
                     {
-                      DataSet4Elections.PollOptionsRow poRow = drv[idx - 1] as DataSet4Elections.PollOptionsRow;
+                      DataSet4Elections.PollOptionsRow option = options[idx - 1] as DataSet4Elections.PollOptionsRow;
 
                       pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                      pdfTable.AddCell( new Phrase( idx + " - " + poRow.Text, fnt2 ) );
+                      pdfTable.AddCell( new Phrase( idx + " - " + option.Text, labelFont ) );
                       pdfTable.DefaultCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                       if( showAll )
                       {
-                        pdfTable.AddCell( new Phrase( table[idx, 0].ToString( "N0" ), fnt3 ) );
+                        pdfTable.AddCell( new Phrase( table[idx, 0].ToString( "N0" ), textFont ) );
                       }
-                      pdfTable.AddCell( new Phrase( table[idx, ballotMode].ToString( decFormat ), fnt3 ) );
+                      pdfTable.AddCell( new Phrase( table[idx, ballotMode].ToString( decFormat ), textFont ) );
                     }
                     break;
                 }
@@ -718,7 +718,7 @@ namespace PrileTix
 
                 if( votingType == VotingType.YesNoAbstain )
                 {
-                  p = new Paragraph( passed ? Resources.MotionAccepted : Resources.MotionDefeated, fnt2 );
+                  p = new Paragraph( passed ? Resources.MotionAccepted : Resources.MotionDefeated, labelFont );
                   doc.Add( p );
                   // Adds space before the comment only when the accepted or defeated line precedes
                   // it.
@@ -728,12 +728,12 @@ namespace PrileTix
 
               if( comment.Length > 0 )
               {
-                p = new Paragraph( Resources.Comments + ":", fnt2 );
+                p = new Paragraph( Resources.Comments + ":", labelFont );
                 p.SpacingAfter = 5;
                 p.SpacingBefore = commentPadding;
                 doc.Add( p );
 
-                p = new Paragraph( comment, fnt3 );
+                p = new Paragraph( comment, textFont );
                 p.IndentationLeft = 20;
                 doc.Add( p );
               }
@@ -809,9 +809,9 @@ namespace PrileTix
 
           // The name goes first and the role goes in parentheses on the next line.
           const string format = "{1}\r\n({0})";
-          signTable.AddCell( new Phrase( string.Format( format, Resources.Chairman, row.Chairman ), fnt3 ) );
-          signTable.AddCell( new Phrase( string.Format( format, Resources.CoOwner, row.Member ), fnt3 ) );
-          signTable.AddCell( new Phrase( string.Format( format, Resources.Board, row.Board ), fnt3 ) );
+          signTable.AddCell( new Phrase( string.Format( format, Resources.Chairman, row.Chairman ), textFont ) );
+          signTable.AddCell( new Phrase( string.Format( format, Resources.CoOwner, row.Member ), textFont ) );
+          signTable.AddCell( new Phrase( string.Format( format, Resources.Board, row.Board ), textFont ) );
           signTable.AddCell( string.Empty );
 
           doc.Add( signTable );
