@@ -33,7 +33,7 @@ namespace EntryNet
         private bool userEntryMode;
         private string seat;
         private DataSet4Elections.MembersRow selectedMemberRow;
-        private readonly string defaultRowFilter = "ID > 0 AND (Proxy = 0 OR Proxy = -99)"; // Voting and Universal proxies
+        private readonly string defaultRowFilter = "ID > 0 AND (Proxy = 0 OR Proxy = " + DataSet4Elections.deviceProxyId + ")"; // Voting and Universal proxies
 
         /// <summary>
         /// An empty seat means 0, which counts as no seat.
@@ -290,10 +290,10 @@ namespace EntryNet
             // Clone copies only the schema, so the reply is read into an empty table of the same
             // shape. Values are then copied into the existing rows by ID, so the view, sort and
             // grid selection keep pointing at the same row objects.
-            DataSet4Elections data4Elections = (DataSet4Elections)dataSet.Clone();
-            data4Elections.ReadXml(stream);
+            DataSet4Elections received = (DataSet4Elections)dataSet.Clone();
+            received.ReadXml(stream);
             int rows = 0;
-            foreach (DataSet4Elections.MembersRow row in data4Elections.Members.Select())
+            foreach (DataSet4Elections.MembersRow row in received.Members.Select())
             {
                 DataSet4Elections.MembersRow localRow = dataSet.Members.FindByID(row.ID);
                 localRow.ItemArray = row.ItemArray;
@@ -338,7 +338,7 @@ namespace EntryNet
 
         /// <summary>
         /// Records arrival when attending is true and departure when it is false. The signature may
-        /// be null. Returns true only when the server answers NoError. msgBox decides whether a
+        /// be null. Returns true only when the server answers Succeeded. msgBox decides whether a
         /// failure is also shown to the user.
         /// </summary>
         private bool RegisterMember(int ID, int seat, bool attending, byte[] signature, bool msgBox)
@@ -814,12 +814,12 @@ namespace EntryNet
             }
         }
 
-        private delegate void RegisterDeligate(byte[] signature);
+        private delegate void RegisterDelegate(byte[] signature);
         void dataSet_HasSigned(object sender, SigningEventArgs e)
         {
             // Register changes controls, so it is queued on the window's dispatcher. BeginInvoke
             // does not wait for it to finish.
-            this.Dispatcher.BeginInvoke(new RegisterDeligate(Register), e.Signature);
+            this.Dispatcher.BeginInvoke(new RegisterDelegate(Register), e.Signature);
         }
 
         private void menuItemAbout_Click(object sender, RoutedEventArgs e)
