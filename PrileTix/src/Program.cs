@@ -21,11 +21,11 @@ namespace PrileTix
     /// </summary>
     public static string Compress(string text)
     {
-      byte[] inData = System.Text.Encoding.UTF8.GetBytes(text);
-      var outStream = new System.IO.MemoryStream();
+      byte[] inData = Encoding.UTF8.GetBytes(text);
+      var outStream = new MemoryStream();
       // The stream is left open so that disposing the GZipStream flushes the gzip footer while the
       // output can still be read.
-      using (var zip = new System.IO.Compression.GZipStream(outStream, System.IO.Compression.CompressionMode.Compress, true))
+      using (var zip = new GZipStream(outStream, CompressionMode.Compress, true))
         zip.Write(inData, 0, inData.Length);
       outStream.Position = 0;
       var compressed = new byte[outStream.Length];
@@ -38,7 +38,7 @@ namespace PrileTix
       // The header holds the uncompressed UTF-8 byte count, not the character count, written in
       // the machine's byte order by BitConverter.
       Buffer.BlockCopy(BitConverter.GetBytes(inData.Length), 0, combined, 0, 4);
-      return System.Convert.ToBase64String(combined);
+      return Convert.ToBase64String(combined);
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ namespace PrileTix
     /// </summary>
     public static string Decompress(string compressedText)
     {
-      byte[] gZipCompressed = System.Convert.FromBase64String(compressedText);
+      byte[] gZipCompressed = Convert.FromBase64String(compressedText);
       using (MemoryStream sourceStream = new MemoryStream())
       {
         // The header value sizes the output buffer, so input not made by Compress can give a wrong
@@ -65,7 +65,7 @@ namespace PrileTix
           while (offset < buffer.Length && (read = gZipStream.Read(buffer, offset, buffer.Length - offset)) > 0)
             offset += read;
         }
-        return System.Text.Encoding.UTF8.GetString(buffer);
+        return Encoding.UTF8.GetString(buffer);
       }
     }
   }

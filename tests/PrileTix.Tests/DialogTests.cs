@@ -8,7 +8,7 @@ namespace PrileTix.Tests
     using Xunit;
 
     /// <summary>
-    /// The dialogs' jobs: members, import, proxies, topics, signatures. OK keeps, Cancel drops.
+    /// The dialogs: members, import, proxies, topics, signatures. OK keeps, Cancel drops.
     /// </summary>
     public class DialogTests
     {

@@ -8,7 +8,7 @@ namespace PrileTix.Tests
     using Xunit;
 
     /// <summary>
-    /// The main window's jobs, driven through its keys and buttons as a user does.
+    /// The main window, driven through its keys and buttons as a user does.
     /// </summary>
     public class MainWindowTests
     {
