@@ -1126,9 +1126,9 @@ namespace PrileTix {
                 vc.PrepareVoting(votingProfile, minKeypad, maxKeypad);
             }
 
-            List<Voter> vv = new List<Voter>(from v in voters.Values where v.ProxyKeypad > 0 select v);
-            for (int i = 0; i < vv.Count; i++) {
-                Voter v = vv[i];
+            List<Voter> proxyVoters = new List<Voter>(from v in voters.Values where v.ProxyKeypad > 0 select v);
+            for (int i = 0; i < proxyVoters.Count; i++) {
+                Voter v = proxyVoters[i];
                 v.Vote = (int)dataSet.GetProxyVote(v.ID, currentTopicRow.ID, true);
                 v.Keypad = (v.Vote == 0) ? v.ProxyKeypad : 0;
                 voters[v.ID] = v;
@@ -1289,9 +1289,9 @@ namespace PrileTix {
 
             currentBallotMode = currentTopicRow == null ? BallotMode.Heads : (BallotMode)currentTopicRow.BallotMode;
 
-            List<Voter> vv = new List<Voter>(from v in voters.Values where v.Keypad > 0 select v);
-            for (int i = 0; i < vv.Count; i++) {
-                Voter v = vv[i];
+            List<Voter> keypadVoters = new List<Voter>(from v in voters.Values where v.Keypad > 0 select v);
+            for (int i = 0; i < keypadVoters.Count; i++) {
+                Voter v = keypadVoters[i];
                 v.Vote = 0;
                 voters[v.ID] = v;
             }
