@@ -1177,8 +1177,7 @@ namespace PrileTix {
                 if (filename == String.Empty) {
                     pictureBoxLogo.Image = null;
                 } else {
-                    Bitmap image = new Bitmap(filename);
-                    pictureBoxLogo.Image = image;
+                    pictureBoxLogo.Image = new Bitmap(filename);
                 }
                 if (previous != null) {
                     previous.Dispose();

@@ -346,8 +346,7 @@ namespace PrileTix
 			{
 				DataSet4Elections.TopicsRow currentTopic = rowView.Row as DataSet4Elections.TopicsRow;
 				int newID = dataSet.InsertTopic(currentTopic.ID, copy);
-				int newIndex = bindingSourceTopics.Find("ID", newID);
-				bindingSourceTopics.Position = newIndex;
+				bindingSourceTopics.Position = bindingSourceTopics.Find("ID", newID);
 			}
 		}
 
