@@ -1370,6 +1370,7 @@ namespace PrileTix {
                         row.Cells[0].Value = Properties.Resources.YNA[vote - 1];
                     }
                 }
+                membersGrids[v.Grid - 1].InvalidateRow(v.Row);
             }
 
             return true;

@@ -1,6 +1,8 @@
 namespace PrileTix.Tests
 {
     using System;
+    using System.Collections.Generic;
+    using System.Drawing;
     using System.IO;
     using System.Linq;
     using System.Threading;
@@ -89,6 +91,9 @@ namespace PrileTix.Tests
                 dataSet.RegisterAllMembers(true);
                 Helpers.Key(main, '\x0e');
                 int resolution = Properties.Settings.Default.NextResolution;
+                DataGridView grid = Helpers.Get<DataGridView[]>(main, "membersGrids")[0];
+                List<Rectangle> repainted = new List<Rectangle>();
+                grid.Invalidated += (sender, e) => { if (main.Polling) repainted.Add(e.InvalidRect); };
 
                 Vote(main, "11231");
 
@@ -98,6 +103,8 @@ namespace PrileTix.Tests
                 Assert.Equal("1", Text(main, "labelVotes3"));
                 Assert.Equal("The required majority was reached.", Text(main, "labelQuorum"));
                 Assert.Equal(resolution, dataSet.Topics.FindByID(2).ResolutionID);
+                // While the vote runs, Anna Keller's row is repainted in her vote's colour.
+                Assert.Contains(grid.GetRowDisplayRectangle(0, false), repainted);
 
                 Helpers.Key(main, '\x10');
                 Assert.Equal("4 (80.00 %)", Text(main, "labelVotes1"));
